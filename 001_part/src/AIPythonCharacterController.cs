@@ -142,7 +142,7 @@ public class AIPythonCharacterController : MonoBehaviour
 	// Dino Apps
 	public MainLoop OurDinoMainLoop;
 	public SceneController OurSceneController;
-	public AIHumanCharacterController OurAIHumanCharacterController;
+	public AIHumanCharacterControllerJS OurAIHumanCharacterController;
 	public CharacterController OurHumanCharacterController;
 	public LegAnimator OurLegAnimator;
 
