@@ -955,10 +955,10 @@ public class MenuMainLoop : MonoBehaviour
 			if (ShopSungaItemNo == 0) GoogleIAB.consumeProduct("handful.10.sungas");
 			if (ShopSungaItemNo == 1) GoogleIAB.consumeProduct("satchel.20.sungas");
 			if (ShopSungaItemNo == 2) GoogleIAB.consumeProduct("backpack.45.sungas");
-			if (ShopSungaItemNo == 3) GoogleIAB.consumeProduct("chest.65.sungas");
-			if (ShopSungaItemNo == 4) GoogleIAB.consumeProduct("cart.80.sungas");
-			if (ShopSungaItemNo == 5) GoogleIAB.consumeProduct("wagon.125.sungas");
-			if (ShopSungaItemNo == 6) GoogleIAB.consumeProduct("shed.250.sungas");
+			if (ShopSungaItemNo == 3) GoogleIAB.consumeProduct("chest.100.sungas");
+			if (ShopSungaItemNo == 4) GoogleIAB.consumeProduct("cart.300.sungas");
+			if (ShopSungaItemNo == 5) GoogleIAB.consumeProduct("wagon.1000.sungas");
+			if (ShopSungaItemNo == 6) GoogleIAB.consumeProduct("shed.3000.sungas");
 		}
 
 		PaidForSuccessfull();
