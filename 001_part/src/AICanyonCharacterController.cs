@@ -931,6 +931,7 @@ public class AICanyonCharacterController : MonoBehaviour
 			AnimaCanyonRun = true;
 			
 			AnimalHitCount = 0;
+			GasHealth = 100;
 			
 			AnimalRenderer.material = AnimalFadeMaterial;
 			

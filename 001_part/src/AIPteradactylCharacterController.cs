@@ -761,7 +761,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 		{
 			AnimalPause = true;
 
-			IEnumerator aniStates = UnityRuntimeServices.GetEnumerator(PterdactylAniState);
+			IEnumerator aniStates = UnityRuntimeServices.GetEnumerator(PterdactylAnimation);
 			while (aniStates.MoveNext())
 			{
 				AnimationState aniState = (AnimationState)aniStates.Current;
@@ -772,7 +772,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 
 	public virtual void UnPause()
 	{
-		IEnumerator aniStates = UnityRuntimeServices.GetEnumerator(PterdactylAniState);
+		IEnumerator aniStates = UnityRuntimeServices.GetEnumerator(PterdactylAnimation);
 		while (aniStates.MoveNext())
 		{
 			AnimationState aniState = (AnimationState)aniStates.Current;
@@ -834,7 +834,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 			PterdactylAttackCount = 0;
 			FirstTurn = false;
 
-			PterdactylRenderer.material = PterdactylMaterial;
+			PterdactylRenderer.material = FadePterdactylMaterial;
 			// FadeDead 0 puts Update into its fade-in phase; live behaviour resumes once it
 			// reaches 1.
 			PterdactylFadeDead = 0;
