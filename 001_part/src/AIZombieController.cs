@@ -643,9 +643,7 @@ public class AIZombieController : MonoBehaviour
                             // passenger, not only for this one.
                             OurSceneCharacters.JeepPassengersNo = 0;
                             HumanObj.transform.parent= HumanParentObj.transform;
-                            // Position is taken from the exit point's world position but written
-                            // to localPosition, after reparenting to HumanParentObj.
-                            HumanTransform.localPosition = OurJeepMain.JeepHumanExitTrans.position;
+                            HumanTransform.position = OurJeepMain.JeepHumanExitTrans.position;
                             HumanIdle = true;
                             HumanAnimation.Stop();
                             OurHumanLegAnimator.enabled = true;
@@ -1940,7 +1938,7 @@ public class AIZombieController : MonoBehaviour
         if(ZombieAlive && ZombieFeed)
         {
           foreach (AnimationState State in ZombieAnimation) {
-            State.speed = -1.8f;
+            State.speed = State.name == "Zomb_Feed-getup" ? -1.8f : 1;
             }
         }
         else

@@ -38,7 +38,7 @@ public class MainLoop : MonoBehaviour
 	public bool InvertYOn;
 	public float ControlsSlider;
 	[Header("Hunt")]
-	public int RangerHealth;
+	public int RangerHealth = 100;
 	public int RangerHealthMax = 100;
 	public bool BulletHitSomething;
 	public float AwardCalc;

@@ -35,10 +35,7 @@ public Transform RangerTransform = null;
 public Transform[] GatePoTransform = new Transform[10];
 public Transform[] GateClosePoTransform = new Transform[10];
 public float[] GateOpenDistance = new float[10];
-/// <summary>
-/// GateCloseDistance is indexed by GateNo up to 7, so it needs at least eight entries.
-/// </summary>
-public float[] GateCloseDistance = new float[5];
+public float[] GateCloseDistance = new float[10];
 public bool[] GateOpen = new bool[10];
 public bool[] GateAreaOpen = new bool[10];
 public int[] GateAreaNo = new int[10];
