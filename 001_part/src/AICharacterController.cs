@@ -1320,6 +1320,7 @@ public class AICharacterController : MonoBehaviour
 					}
 					else
 					{
+						HitLocation = HitPoint;
 						MissedAnimal();
 					}
 				}
@@ -1370,6 +1371,7 @@ public class AICharacterController : MonoBehaviour
 					}
 					else
 					{
+						HitLocation = HitPoint;
 						MissedAnimal();
 					}
 				}
@@ -1469,7 +1471,7 @@ public class AICharacterController : MonoBehaviour
 
 	public void MissedAnimal ()
 	{
-		// Uses HitLocation, which holds the last recorded hit point. Only shots within
+		// HitLocation holds the shot's hit point, set by OnFire/OnArrow. Only shots within
 		// NearMissDistance startle the animal.
 		if (Vector3.Distance (AnimalTransform.position, HitLocation) < NearMissDistance)
 		{

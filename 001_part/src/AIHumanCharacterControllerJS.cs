@@ -16,7 +16,7 @@ public class AIHumanCharacterControllerJS : MonoBehaviour
 	[Header("Ranger State")]
 	public bool RangerReady = true;
 	public bool RangerDead;
-	public bool RangerCanRun;
+	public bool RangerCanRun = true;
 	public bool RangerInJeep;
 	public bool RangerOnlyInJeep;
 	public bool RangerOutofJeep = true;
