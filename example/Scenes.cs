@@ -15,16 +15,17 @@ public static class Scenes
 		return c;
 	}
 
-	/// <summary>The boot scene: the loader, set up for one edition and platform, and its loading view.</summary>
+	/// <summary>The boot scene: the loader, set up for one edition and platform, and its loading view (slots dark).</summary>
 	public static LoadMainLoop Boot(Action<LoadMainLoop> edition)
 	{
 		var loader = Add<LoadMainLoop>("LoadingMainLoop");
 		edition(loader);
+		foreach (var slot in loader.LoadingSymbolGUIImage) slot.color = new Color(1, 1, 1, 0);
 		new GameObject("Loading UI Root");
 		return loader;
 	}
 
-	/// <summary>The menu scene with the hunt's main object and the rate/notify helpers.</summary>
+	/// <summary>The menu scene with the hunt's main object, the rate helper and the try-me button (games 0..10).</summary>
 	public static MenuMainLoop Menu()
 	{
 		var listener = new GameObject("AudioListener") { tag = "AudioListener" };
@@ -37,6 +38,10 @@ public static class Scenes
 		menu.ScrollMenuAnimation.AddClip("ScrollClose", 1f);
 		menu.FadeScript = Add<Fade>("Fade");
 		menu.FadeCanvasObj = menu.FadeScript.gameObject;
+		menu.TryMeMax = 10;
+		Array.Fill(menu.SungaShopZombiePrice, "");
+		Array.Fill(menu.SungaShopZombieAmounts, "");
+		menu.TryMeEventObj.AddComponent<TryMe>();
 		return menu;
 	}
 

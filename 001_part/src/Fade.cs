@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A full-screen image faded to black or to clear. The end of a black fade hands over to the menu
-/// (FadeOutEndMenu on the object tagged "MenuMainLoop").
+/// (FadeOutEndMenu on the object tagged "MenuMainLoop"), then the image clears to show it.
 /// </summary>
 [Serializable]
 public class Fade : MonoBehaviour
@@ -38,6 +38,7 @@ public class Fade : MonoBehaviour
 			{
 				FadeBlack = false;
 				GameObject.FindWithTag("MenuMainLoop").SendMessage("FadeOutEndMenu");
+				FadeClearBegin();
 			}
 		}
 		if (FadeClear)

@@ -1054,6 +1054,8 @@ public class MenuMainLoop : MonoBehaviour
 		if (MenuScene2Obj != null) MenuScene2Obj.SetActive(true);
 		if (MenuScene3Obj != null) MenuScene3Obj.SetActive(true);
 
+		RateMePlayCount = PlayerPrefs.GetInt ("RateMePlayCount"); //the rate popup's answer may have reset it
+		PrefAmount = PlayerPrefs.GetInt ("HasRated"); if (PrefAmount == 1) HasRated = true; else HasRated = false;
 		RateMePlayCount = RateMePlayCount + 1;
 		PlayerPrefs.SetInt ("RateMePlayCount", RateMePlayCount);
 		

@@ -73,6 +73,9 @@ public class Notiftyme : MonoBehaviour {
     }
     public void CancelNotify()
     {
+       // Asks the same native notifier class that NotifyMe uses to drop the pending reminder.
+       AndroidJavaObject _andr = new AndroidJavaObject( "com.zeljkosassets.notifications.Notifier" ); 
+       _andr.CallStatic( "cancelNotification" ); //Clear the reminder in the Java Program
     }
 
     public void NotifyMe()
