@@ -43,7 +43,7 @@ public class MainLoop : MonoBehaviour
 	public bool BulletHitSomething;
 	public float AwardCalc;
 	public float AwardTotal;
-	public float FarClipPlaneMax = 300;
+	public float FarClipPlaneMax = 150;
 	public bool StarBurstTrackerUnlocked;
 	public bool[] AnimalsUnlocked = new bool[65];
 	public int[] AnimalKills = new int[65];
