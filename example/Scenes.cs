@@ -32,6 +32,7 @@ public static class Scenes
 		listener.AddComponent<AudioListener>();
 		var parts = Add<GameControlScripts>("AreaParts", "AreaParts");
 		parts.OurDinoMainLoop = Add<MainLoop>("MainLoop");
+		parts.OurSceneController = Add<SceneController>("SceneController");
 		Add<Etc>("Etc", "Etc");
 		var menu = Add<MenuMainLoop>("MenuMainLoop", "MenuMainLoop");
 		menu.ScrollMenuAnimation.AddClip("ScrollOpen", 1f);

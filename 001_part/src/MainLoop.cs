@@ -71,8 +71,8 @@ public class MainLoop : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Starts a hunt: reads the saved flags and options, fills the ranger's health, and on the next
-	/// frame hands over to the menu, which hides itself (MenuToGame).
+	/// Starts a hunt: reads the saved flags and options, fills the ranger's health, starts the
+	/// animals, and on the next frame hands over to the menu, which hides itself (MenuToGame).
 	/// </summary>
 	public virtual IEnumerator VarInit()
 	{
@@ -104,6 +104,9 @@ public class MainLoop : MonoBehaviour
 		AwardCalc = 0;
 		BulletHitSomething = false;
 		GameScript.InMenu = false;
+		// The animals of the hunt start: each unlocked one is switched on and spawns.
+		GameScript.OurSceneController.AnimalsObj.BroadcastMessage("UpdateOn", SendMessageOptions.DontRequireReceiver);
+		GameScript.OurSceneController.AnimalsObj.BroadcastMessage("Restart", SendMessageOptions.DontRequireReceiver);
 		yield return null;
 		MenuObj.SendMessage("MenuToGame");
 	}
