@@ -259,8 +259,8 @@ MapScrollOpening = false;
 
 MapAllObjects.SetActive(true);
 
-// MapUpdatePositions only works when the count is above 29 and then sets it back to 0. Setting 30
-// here makes the first refresh happen now.
+// MapUpdatePositions counts each pass and works on every 30th, setting the count back to 0. Setting
+// 30 here makes the first refresh happen now.
 MapUpdateCount=30;
 MapUpdatePositions();
 
@@ -450,7 +450,7 @@ if(!MobileVersion){
 /// after a change of scene or area.
 /// </summary>
 public virtual void  MapUpdatePositions (){
-if(MapUpdateCount > 29){
+if(++MapUpdateCount > 29){
 MapUpdateCount = 0;
 // The areas are not exclusive: AssassinGame matches the safari, ice age and dino blocks, so all
 // three sets of markers are refreshed in that mode.
