@@ -61,7 +61,7 @@ public static class MapScene
 		Engine.FillReferences(ai);
 
 		var n = new GameObject("NGUIMessages").AddComponent<NGUIMessages>();
-		n.MapGCObj = new GameObject[36];
+		n.MapGCObj = new GameObject[36]; // the scene's list: the marker loops run to 35 (the field's default of 30 would throw)
 		n.MapScrollObj = new GameObject("MapScroll");
 		n.MapScrollAnimation = n.MapScrollObj.AddComponent<Animation>();
 		Engine.FillReferences(n);
