@@ -15,7 +15,6 @@ public class UILabel : UIWidget
 
 public class UI2DSprite : UIWidget
 {
-	public Sprite sprite2D;
 	public Sprite nextSprite;
 }
 
@@ -74,15 +73,9 @@ public class UICheckbox : MonoBehaviour
 	public void Set(bool state) { isChecked = state; }
 }
 
-/// <summary>Types its label's text out; Reset starts it again from the first letter.</summary>
+/// <summary>Types its label's text out; each Reset starts the typing again (counted in ResetCount).</summary>
 public class TypewriterEffect : MonoBehaviour
 {
-	public int shownCharacters;
 	public int ResetCount;
-	public void Reset()
-	{
-		shownCharacters = 0;
-		ResetCount++;
-	}
-	public virtual void Update() { shownCharacters++; }
+	public void Reset() { ResetCount++; }
 }

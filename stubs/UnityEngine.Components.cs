@@ -10,7 +10,6 @@ using System.Linq;
 namespace UnityEngine
 {
 	public class Texture : Object { }
-	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 	public class Mesh : Object { }
 	public class AudioClip : Object
@@ -35,13 +34,11 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material material = new Material();
 	}
-	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
 
 	public class Camera : Behaviour
 	{
 		public float fieldOfView = 60;
-		public float farClipPlane = 1000;
 	}
 	public class Light : Behaviour { }
 	public class AudioListener : Behaviour { }
@@ -49,7 +46,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 	public class BoxCollider : Collider { }
 	public class CharacterController : Collider
@@ -102,7 +98,6 @@ namespace UnityEngine
 		public float length;
 		public float time;
 		public float speed = 1;
-		public float weight;
 		public bool enabled;
 		public WrapMode wrapMode;
 		public float normalizedTime { get { return length > 0 ? time / length : 1; } set { time = value * length; } }
@@ -141,7 +136,6 @@ namespace UnityEngine
 			foreach (var s in states) s.enabled = false;
 			var st = this[clipName];
 			st.enabled = true;
-			st.weight = 1;
 			st.time = st.speed < 0 ? st.length : 0;
 			return true;
 		}
@@ -152,7 +146,6 @@ namespace UnityEngine
 			bool running = st.enabled;
 			foreach (var s in states) s.enabled = false;
 			st.enabled = true;
-			st.weight = 1;
 			if (!running) st.time = st.speed < 0 ? st.length : 0;
 		}
 		public bool IsPlaying(string clipName) { return states.Any(s => s.name == clipName && s.enabled); }

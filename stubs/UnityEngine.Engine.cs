@@ -219,19 +219,12 @@ namespace UnityEngine
 			if (c.finished) coroutines.Remove(c);
 		}
 
-		static readonly Dictionary<WaitForSeconds, float> waits = new Dictionary<WaitForSeconds, float>();
-
 		static bool Ready(object current)
 		{
 			switch (current)
 			{
 				case AsyncOperation op: return op.isDone;
 				case Coroutine other: return other.finished;
-				case WaitForSeconds w:
-					if (!waits.TryGetValue(w, out var until)) waits[w] = until = Time.time + w.seconds;
-					if (Time.time < until) return false;
-					waits.Remove(w);
-					return true;
 				default: return true;
 			}
 		}

@@ -60,7 +60,6 @@ namespace UnityEngine
 		}
 		public static void SetInt(string key, int value) { Values[key] = value.ToString(CultureInfo.InvariantCulture); }
 		public static void SetFloat(string key, float value) { Values[key] = value.ToString("R", CultureInfo.InvariantCulture); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void Save()
 		{
 			File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value));
@@ -194,11 +193,6 @@ namespace UnityEngine
 		}
 	}
 
-	public static class Debug
-	{
-		public static void Log(object message) { Console.WriteLine(message); }
-	}
-
 	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
 	public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 	[AttributeUsage(AttributeTargets.Field)]
@@ -221,16 +215,6 @@ namespace UnityEngine
 	}
 }
 
-namespace UnityEngine.Serialization
-{
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class FormerlySerializedAsAttribute : Attribute { public FormerlySerializedAsAttribute(string oldName) { } }
-}
-
-namespace UnityEngine.SceneManagement
-{
-	public static class SceneManager
-	{
-		public static void LoadScene(string name) { Application.LoadLevelAdditive(name); }
-	}
-}
+// Namespaces the scripts import without using anything from them.
+namespace UnityEngine.Serialization { internal static class Namespace { } }
+namespace UnityEngine.SceneManagement { internal static class Namespace { } }
