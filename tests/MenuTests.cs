@@ -19,7 +19,7 @@ public class MenuTests : HostTest
 	}
 
 	/// <summary>Play, then quit the hunt back to the menu.</summary>
-	public static void PlayAndBack(MenuMainLoop menu)
+	internal static void PlayAndBack(MenuMainLoop menu)
 	{
 		menu.PlayClicked();
 		Assert.True(Engine.RunUntil(() => !menu.MenuScreen && !menu.GameScript.InMenu, 500));
