@@ -25,7 +25,7 @@ public static class Scenes
 		return loader;
 	}
 
-	/// <summary>The menu scene with the hunt's main object, the rate helper and the try-me button (games 0..10).</summary>
+	/// <summary>The menu scene with the hunt's main object and map, the rate helper and the try-me button (games 0..10).</summary>
 	public static MenuMainLoop Menu()
 	{
 		var listener = new GameObject("AudioListener") { tag = "AudioListener" };
@@ -33,6 +33,10 @@ public static class Scenes
 		var parts = Add<GameControlScripts>("AreaParts", "AreaParts");
 		parts.OurDinoMainLoop = Add<MainLoop>("MainLoop");
 		parts.OurSceneController = Add<SceneController>("SceneController");
+		var map = parts.OurDinoMainLoop.OurNGUIMessages = Add<NGUIMessages>("NGUIMessages");
+		map.OurSceneController = parts.OurSceneController;
+		map.MapGCObj = new GameObject[36]; // the scene's marker list: the marker loops run to 35
+		map.OurShooterGameCamera = Add<ShooterGameCamera>("GameCamera");
 		Add<Etc>("Etc", "Etc");
 		var menu = Add<MenuMainLoop>("MenuMainLoop", "MenuMainLoop");
 		menu.ScrollMenuAnimation.AddClip("ScrollOpen", 1f);

@@ -198,6 +198,7 @@ namespace UnityEngine
 		{
 			target = d;
 			hasPath = true;
+			isStopped = false; // in the engine version these scripts are written for, a new destination starts a stopped agent
 			return true;
 		}
 		public float remainingDistance

@@ -20,11 +20,13 @@ public class AnimalScene
 
 	public AnimalScene(Action<AICharacterController> kind = null)
 	{
+		// The loader saves the edition (Ice Age on Android) at boot; the hunt's MainLoop reads it as it wakes.
+		Scenes.Boot(MenuTests.Ed("IceAgeGame AndroidVersion"));
+		if (!Engine.RunUntil(() => Application.LoadedLevels.Contains("MenuScene"), 100)) throw new InvalidOperationException("no boot");
 		var parts = Scenes.Add<GameControlScripts>("AreaParts", "AreaParts");
 		Main = parts.OurDinoMainLoop = Scenes.Add<MainLoop>("MainLoop");
 		Main.GameScript = parts;
 		Main.FarClipPlaneMax = 150;
-		Main.IceAgeGame = true;
 		Main.RangerHealth = Main.RangerHealthMax; // as VarInit leaves it
 		Main.AnimalsUnlocked[2] = true;
 		Quest = parts.OurQuest = Scenes.Add<Quest>("Quest");

@@ -91,6 +91,18 @@ public class AnimalTests : HostTest
 		Assert.Equal(then == "idle", s.AI.AnimalIdle);
 	}
 
+	[Fact]
+	public void AStandingChaserRunsAtTheRangerAndBitesWithinItsChaseTime()
+	{
+		var s = new AnimalScene(a => a.AnimalScaredOfRanger = false).Start();
+		s.PutRanger(new Vector3(0, 0, 100));
+		Assert.True(Engine.RunUntil(() => s.AI.AnimalStandIdle && s.AI.AnimalNavMeshAgent.isStopped, 1000));
+		s.PutRanger(new Vector3(0, 0, 6));
+		Engine.Frame();
+		Assert.True(s.AI.AnimalChaseRanger);
+		Assert.True(Engine.RunUntil(() => s.Main.RangerHealth < s.Main.RangerHealthMax, s.AI.AnimalChaseTimeMax));
+	}
+
 	[Theory]
 	[InlineData(40, new[] { 100, 60, 20, 0 })]
 	[InlineData(0, new[] { 100 })] // no damage: the catch kills at once

@@ -35,18 +35,23 @@ public class EtcTests : HostTest
 	}
 
 	[Theory]
-	[InlineData(MNDialogResult.RATED, 11)]
-	[InlineData(MNDialogResult.REMIND, 1)]
-	public void TheAnswerHoldsForTheRestOfTheSession(MNDialogResult answer, int plays)
+	[InlineData(MNDialogResult.RATED, false)]
+	[InlineData(MNDialogResult.REMIND, true)]
+	public void TheAnswerHoldsOnEveryWayBackToTheMenu(MNDialogResult answer, bool askedAfterTenMore)
 	{
 		PlayerPrefs.SetInt("RateMePlayCount", 9);
 		var menu = MenuTests.MenuUp("IceAgeGame AndroidVersion");
 		MenuTests.PlayAndBack(menu);
 		MobileNativeRateUs.Shown.Answer(answer);
 		MobileNativeRateUs.Shown = null;
-		MenuTests.PlayAndBack(menu);
+		menu.UpgradeItemsClicked();
+		menu.ClickedBackButton();
+		menu.MoreClicked();
+		menu.MoreClosed();
+		for (int play = 1; play <= 9; play++) MenuTests.PlayAndBack(menu);
 		Assert.Null(MobileNativeRateUs.Shown);
-		Assert.Equal(plays, PlayerPrefs.GetInt("RateMePlayCount"));
+		MenuTests.PlayAndBack(menu);
+		Assert.Equal(askedAfterTenMore, MobileNativeRateUs.Shown != null);
 	}
 
 	[Theory]

@@ -30,6 +30,9 @@ public static class MapScene
 		var horse = Scenes.Add<AHorseCharacterController>("Horse");
 		horse.transform.position = new Vector3(4, 0, -9);
 		var sc = Scenes.Add<SceneController>("SceneController");
+		sc.HumanSpawnTransform = new[] { new GameObject("Spawn").transform }; // where the animals wander to, once unpaused
+		sc.HumanSpawnTransform[0].position = new Vector3(50, 0, 100);
+		sc.HumanSpawnMax = 1;
 		var quest = Scenes.Add<Quest>("Quest");
 		quest.AnimalQuestNo = ElephantQuestNo;
 		quest.QuestObj.SetActive(false);
@@ -60,7 +63,7 @@ public static class MapScene
 		ai.AnimalQuestNo = ElephantQuestNo;
 		Engine.FillReferences(ai);
 
-		var n = new GameObject("NGUIMessages").AddComponent<NGUIMessages>();
+		var n = parts.OurDinoMainLoop.OurNGUIMessages;
 		n.MapGCObj = new GameObject[36]; // the scene's list: the marker loops run to 35 (the field's default of 30 would throw)
 		n.MapScrollObj = new GameObject("MapScroll");
 		n.MapScrollAnimation = n.MapScrollObj.AddComponent<Animation>();
@@ -81,7 +84,6 @@ public static class MapScene
 		n.OurHorse = horse;
 		n.OurQuest = quest;
 		n.OurSceneController = sc;
-		n.OurShooterGameCamera = Scenes.Add<ShooterGameCamera>("GameCamera");
 		n.OurAIHumanCharController = ranger;
 		n.OurWeaponStateController = weapons;
 		n.AnimalsObj = animals;

@@ -57,6 +57,24 @@ public class MapTests : HostTest
 		Assert.True(n.JoyLeftObj.activeSelf && n.JoyRightObj.activeSelf && n.WeaponsGUIObj.activeSelf && n.PauseButtonObj.activeSelf);
 	}
 
+	[Fact]
+	public void HomeFromThePauseMapLeavesTheNextHuntUnpaused()
+	{
+		var n = Hunt("Safari2Game");
+		var elephant = MapScene.Elephant(n);
+		Open(n);
+		Assert.True(n.HomeButtonObj.activeSelf && elephant.AnimalPause);
+		var menu = (MenuMainLoop)n.OurMenuScriptObj.GetComponent(typeof(MenuMainLoop));
+		menu.FadeOut(); // the Home button
+		Assert.True(Engine.RunUntil(() => menu.MenuScreen && menu.GameScript.InMenu, 100));
+		Assert.True(Scenes.RunUntilPlayShows(menu));
+		menu.PlayClicked();
+		Assert.True(Engine.RunUntil(() => !menu.MenuScreen && !menu.GameScript.InMenu, 500));
+		Assert.False(n.MapScrollObj.activeSelf || n.MapIsShowing || n.OurSceneController.GamePaused || n.OurShooterGameCamera.GamePaused || elephant.AnimalPause);
+		Open(n);
+		Assert.True(n.MapIsShowing && elephant.AnimalPause);
+	}
+
 	[Theory]
 	[InlineData("open")]
 	[InlineData("dead")]

@@ -159,6 +159,24 @@ public class MenuTests : HostTest
 		Assert.Single(Application.LoadedLevels, "TutorialScene");
 	}
 
+	[Fact]
+	public void TheFirstPlayIsTheTutorialThenPlainHuntsUntilTheTutorialButton()
+	{
+		var menu = MenuUp("IceAgeGame AndroidVersion");
+		bool Tutorial(System.Action press)
+		{
+			press();
+			Assert.True(Engine.RunUntil(() => !menu.MenuScreen && !menu.GameScript.InMenu, 500));
+			bool tutorial = menu.OurDinoMainLoop.Tutorial;
+			menu.FadeOut();
+			Assert.True(Engine.RunUntil(() => menu.MenuScreen && menu.GameScript.InMenu, 100));
+			Assert.True(Scenes.RunUntilPlayShows(menu));
+			return tutorial;
+		}
+		Assert.Equal(new[] { true, false, true, false },
+			new[] { Tutorial(menu.PlayClicked), Tutorial(menu.PlayClicked), Tutorial(menu.TutorialPlayClicked), Tutorial(menu.PlayClicked) });
+	}
+
 	[Theory]
 	[InlineData("AndroidVersion FreeVersion", true)]
 	[InlineData("AndroidVersion", false)]                   // pro

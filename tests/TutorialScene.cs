@@ -16,9 +16,9 @@ public class TutorialScene
 
 	public TutorialScene(bool zombieGame = false)
 	{
+		PlayerPrefs.SetInt("ZombieGame", zombieGame ? 1 : 0); // as the loader saves it at boot
 		Main = Scenes.Add<MainLoop>("MainLoop");
 		Main.Tutorial = true;
-		Main.ZombieGame = zombieGame;
 		Human = Scenes.Add<AIHumanCharacterControllerJS>("Ranger");
 		Human.HumanTransform = Human.transform;
 		Weapons = Scenes.Add<WeaponStateController>("Weapons");

@@ -12,9 +12,15 @@ public class ZombieTests : HostTest
 	}
 
 	[Fact]
-	public void BittenHumanRisesAsThatSlotsZombie()
+	public void BittenHumanRisesAsThatSlotsZombieWhereHeFell()
 	{
-		var (z, h, zb) = BiteScene();
+		var z = new ZombieScene(2);
+		Engine.Frame();
+		var walker = z.Make(0, false, new Vector3(30, 0, 0)); // the slot's zombie walks on one Play
+		Assert.True(Engine.RunUntil(() => walker.ZombieObj.activeSelf, 100));
+		var h = z.Make(0, true, new Vector3(40, 0, 0)); // and comes up human on the next
+		var zb = z.Make(1, false, new Vector3(43, 0, 0));
+		Assert.False(h.ZombieObj.activeSelf);
 		Assert.True(Engine.RunUntil(() => h.HumanDying, 600));
 		var fell = h.HumanTransform.position;
 		Assert.True(z.Chars.HumanBitten[0] && !z.Chars.HumanAlive[0]);
@@ -22,7 +28,7 @@ public class ZombieTests : HostTest
 		Assert.True(Engine.RunUntil(() => h.ZombieAlive, 1000));
 		Assert.False(h.HumanAlive || h.HumanObj.activeSelf);
 		Assert.True(h.ZombieObj.activeSelf && z.Chars.ZombieAlive[0]);
-		Assert.Equal(fell, h.ZombieTransform.position);
+		Assert.True(Vector3.Distance(fell, h.ZombieTransform.position) < 0.1f); // at most the rise frame's step
 		Assert.True(Engine.RunUntil(() => zb.ZombieFeedGetUp, 200));
 	}
 

@@ -1310,6 +1310,7 @@ public class AIZombieController : MonoBehaviour
         AlphaConvert.a = AlphaSet;
         HumanFadeMaterial.color = AlphaConvert;
         HumanObj.SetActive(false);
+        ZombieObj.SetActive(false);
         HumanShadowRealObj.SetActive(false);
         HumanShadowObj.SetActive(false);
         HumanShadowDeadObj.SetActive(false);

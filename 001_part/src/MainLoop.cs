@@ -60,24 +60,15 @@ public class MainLoop : MonoBehaviour
 	public UITweener AwayZombieTweener;
 	public GameControlScripts GameScript;
 	public GameObject MenuObj;
+	public NGUIMessages OurNGUIMessages;
 
 	/// <summary>
-	/// Called by the menu's Awake: finds the scripts of the hunt and the menu.
+	/// Reads the edition and platform flags the loader saved at boot, before any animal starts and
+	/// copies them.
 	/// </summary>
-	public virtual void FindParts()
-	{
-		GameScript = (GameControlScripts)GameObject.FindWithTag("AreaParts").GetComponent(typeof(GameControlScripts));
-		MenuObj = GameObject.FindWithTag("MenuMainLoop");
-	}
-
-	/// <summary>
-	/// Starts a hunt: reads the saved flags and options, fills the ranger's health, starts the
-	/// animals, and on the next frame hands over to the menu, which hides itself (MenuToGame).
-	/// </summary>
-	public virtual IEnumerator VarInit()
+	public virtual void Awake()
 	{
 		FreeVersion = PlayerPrefs.GetInt("FreeVersion") == 1;
-		AdRemove = PlayerPrefs.GetInt("HaveBoughtSungas") > 2 || !FreeVersion;
 		AndroidVersion = PlayerPrefs.GetInt("AndroidVersion") == 1;
 		PCVersion = PlayerPrefs.GetInt("PCVersion") == 1;
 		MacVersion = PlayerPrefs.GetInt("MacVersion") == 1;
@@ -93,12 +84,33 @@ public class MainLoop : MonoBehaviour
 		TrophyHuntGame = PlayerPrefs.GetInt("TrophyHuntGame") == 1;
 		DinoSafariGame = PlayerPrefs.GetInt("DinoSafariGame") == 1;
 		Safari4x4Game = PlayerPrefs.GetInt("Safari4x4Game") == 1;
-		// The menu's tutorial button saves TutorialNo 0; a finished tutorial saves a higher number.
+	}
+
+	/// <summary>
+	/// Called by the menu's Awake: finds the scripts of the hunt and the menu.
+	/// </summary>
+	public virtual void FindParts()
+	{
+		GameScript = (GameControlScripts)GameObject.FindWithTag("AreaParts").GetComponent(typeof(GameControlScripts));
+		MenuObj = GameObject.FindWithTag("MenuMainLoop");
+	}
+
+	/// <summary>
+	/// Starts a hunt: reads the saved options, fills the ranger's health, starts the
+	/// animals, and on the next frame hands over to the menu, which hides itself (MenuToGame).
+	/// </summary>
+	public virtual IEnumerator VarInit()
+	{
+		AdRemove = PlayerPrefs.GetInt("HaveBoughtSungas") > 2 || !FreeVersion;
+		// The menu's tutorial button saves TutorialNo 0; a hunt started as the tutorial saves 1, so the
+		// next plain Play is a hunt.
 		Tutorial = PlayerPrefs.GetInt("TutorialNo") == 0;
+		if (Tutorial) { PlayerPrefs.SetInt("TutorialNo", 1); PlayerPrefs.Save(); }
 		OptionsClosed();
+		// The shop's first two items are owned from the start (MenuMainLoop.ShopInit); the others once bought.
 		for (int i = 0; i < AnimalsUnlocked.Length; i++)
 		{
-			AnimalsUnlocked[i] = PlayerPrefs.GetInt("ShopSQBought" + i) >= 1;
+			AnimalsUnlocked[i] = i < 2 || PlayerPrefs.GetInt("ShopSQBought" + i) >= 1;
 		}
 		RangerHealth = RangerHealthMax;
 		AwardCalc = 0;
@@ -123,11 +135,17 @@ public class MainLoop : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends the hunt: back to the menu, which starts over (MenuRestart).
+	/// Ends the hunt: back to the menu, which starts over (MenuRestart). A hunt left from the pause
+	/// map leaves nothing paused: the map closes, and the scene, the camera and the animals resume
+	/// as the map's own resume does.
 	/// </summary>
 	public virtual void GameToMenu()
 	{
 		GameScript.InMenu = true;
+		OurNGUIMessages.Restart();
+		OurNGUIMessages.OurSceneController.GamePaused = false;
+		OurNGUIMessages.OurShooterGameCamera.GamePaused = false;
+		OurNGUIMessages.AnimalsObj.BroadcastMessage("UnPause", SendMessageOptions.DontRequireReceiver);
 		MenuObj.SendMessage("MenuRestart");
 	}
 

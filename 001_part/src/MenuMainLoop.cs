@@ -1055,7 +1055,6 @@ public class MenuMainLoop : MonoBehaviour
 		if (MenuScene3Obj != null) MenuScene3Obj.SetActive(true);
 
 		RateMePlayCount = PlayerPrefs.GetInt ("RateMePlayCount"); //the rate popup's answer may have reset it
-		PrefAmount = PlayerPrefs.GetInt ("HasRated"); if (PrefAmount == 1) HasRated = true; else HasRated = false;
 		RateMePlayCount = RateMePlayCount + 1;
 		PlayerPrefs.SetInt ("RateMePlayCount", RateMePlayCount);
 		
@@ -1284,6 +1283,8 @@ public class MenuMainLoop : MonoBehaviour
 		Shop2DUICameraObj.SetActive(true);
 		Shop2DUICamera.enabled = true;
 		
+		RateMePlayCount = PlayerPrefs.GetInt ("RateMePlayCount"); //the rate popup's answer is saved
+		PrefAmount = PlayerPrefs.GetInt ("HasRated"); if (PrefAmount == 1) HasRated = true; else HasRated = false;
 		if (RateMePlayCount > 9 && HasRated != true) OurEtc.SendMessage ("DoRateMe", SendMessageOptions.DontRequireReceiver);	
 	}
 
