@@ -213,6 +213,7 @@ namespace UnityEngine
 		public void Stop() { isStopped = true; velocity = Vector3.zero; }
 		public void Stop(bool stopUpdates) { Stop(); }
 		public void Resume() { isStopped = false; }
+		void OnDisable() { hasPath = false; velocity = Vector3.zero; } // a disabled or deactivated agent drops its path
 
 		internal override void EngineUpdate(float dt)
 		{

@@ -198,8 +198,8 @@ namespace UnityEngine
 		internal static void CallInTree(GameObject go, string methodName)
 		{
 			foreach (var t in Tree(go.transform))
-				foreach (var m in t.gameObject.components.OfType<MonoBehaviour>().ToList())
-					if (m.awoken && m.enabled) Call(m, methodName, null);
+				foreach (var b in t.gameObject.components.OfType<Behaviour>().ToList())
+					if (b.enabled && (!(b is MonoBehaviour m) || m.awoken)) Call(b, methodName, null);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)

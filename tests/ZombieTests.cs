@@ -28,7 +28,7 @@ public class ZombieTests : HostTest
 		Assert.True(Engine.RunUntil(() => h.ZombieAlive, 1000));
 		Assert.False(h.HumanAlive || h.HumanObj.activeSelf);
 		Assert.True(h.ZombieObj.activeSelf && z.Chars.ZombieAlive[0]);
-		Assert.True(Vector3.Distance(fell, h.ZombieTransform.position) < 0.1f); // at most the rise frame's step
+		Assert.Equal(fell, h.ZombieTransform.position);
 		Assert.True(Engine.RunUntil(() => zb.ZombieFeedGetUp, 200));
 	}
 
