@@ -63,6 +63,6 @@ public static class Scenes
 	public static bool RunUntilPlayShows(MenuMainLoop menu)
 	{
 		Engine.Frame();
-		return Engine.RunUntil(() => menu.DesktopPlayButtonObj.activeSelf || menu.AndroidPlayButtonObj.activeSelf, 500);
+		return Engine.RunUntil(() => menu.DesktopPlayButtonObj.activeSelf || menu.AndroidPlayButtonObj.activeSelf || menu.IosPlayButtonObj.activeSelf, 500);
 	}
 }

@@ -174,8 +174,21 @@ public class AnimalTests : HostTest
 	{
 		var s = new AnimalScene(a => a.Raptor = true).Start();
 		s.Animals.BroadcastMessage("Explosion", s.Pos);
+		s.Animals.BroadcastMessage("Explosion", s.Pos); // a second blast finds it dying
 		Assert.Equal(1, s.Scene.RaptorDeadCount);
+		Assert.Equal(1, s.Human.BoneRewardCount);
 		Assert.NotEqual(Vector3.zero, s.Scene.RaptorSpawnTransform.position);
+	}
+
+	[Fact]
+	public void KilledStandingAnAnimalWithARunningDeathPlaysOutItsDieClip()
+	{
+		var s = new AnimalScene(a => { a.AnimalCanRunDie = true; a.AnimalWalkSpeed = a.AnimalRunSpeed = 0; }).Start();
+		s.Animals.BroadcastMessage("Explosion", s.Pos);
+		Assert.True(s.AI.AnimalAnimation.IsPlaying("Die"));
+		Engine.Run(10);
+		Assert.False(s.AI.AnimalDead);
+		Assert.True(Engine.RunUntil(() => s.AI.AnimalDead, 60));
 	}
 
 	[Theory]

@@ -110,6 +110,7 @@ public class HerdTests : HostTest
 		s.Shoot(f.PterdactylColObj.GetComponent<Collider>(), f.Pterdactyl.position);
 		var ragdoll = f.OurRagdollInstantiator.RagdollObj;
 		Assert.True(ragdoll != null && f.PterdactylDying && !f.PterdactylBodyObj.activeSelf);
+		s.Animals.BroadcastMessage("Explosion", f.Pterdactyl.position); // a blast finds it dying
 		Assert.Equal(1, s.Ranger.BoneRewardCount);
 		Assert.Equal(40, s.Main.AwardTotal);
 		Assert.True(Engine.RunUntil(() => f.PterdactylDead, 5));
@@ -135,6 +136,21 @@ public class HerdTests : HostTest
 		Engine.Run(10);
 		Assert.Same(f.FadePterdactylMaterial, f.PterdactylRenderer.material);
 		Assert.True(Engine.RunUntil(() => f.PterdactylRenderer.material == f.PterdactylMaterial, 15));
+	}
+
+	[Fact]
+	public void InTheOldSafariTheFlyerSpawnsFromTheRangersSafariPoints()
+	{
+		PlayerPrefs.SetInt("DinoSafariGame", 1); // saved by the loader
+		var s = new HerdScene();
+		var xz = new float[260];
+		for (int i = 0; i < 130; i++) (xz[2 * i], xz[2 * i + 1]) = (300 + i, 300);
+		s.Ranger.DinoSafariSpawnTransform = HerdScene.Points(xz);
+		s.Main.AnimalsUnlocked[30] = true;
+		var f = s.Flyer(30);
+		s.Begin();
+		Assert.True(f.PterdactylObj.activeSelf);
+		Assert.InRange(f.Pterdactyl.position.z, 298, 302);
 	}
 
 	[Fact]

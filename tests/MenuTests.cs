@@ -63,9 +63,9 @@ public class MenuTests : HostTest
 	}
 
 	[Theory]
-	[InlineData("", 1, 2, 1)]                // Android: quality 1 on the first run, 2 on the next
-	[InlineData(" KindleVersion", -1, -1, 0)] // Kindle: no ads, quality left alone
-	public void AndroidQualityPerLaunchAndNoAdsOnKindle(string kindle, int first, int later, int ads)
+	[InlineData("", 1, 2, 0, 1)]                 // Android: quality 1 on the first run, 2 on the next, then the chosen level
+	[InlineData(" KindleVersion", -1, -1, -1, 0)] // Kindle: no ads, quality left alone
+	public void AndroidQualityPerLaunchAndNoAdsOnKindle(string kindle, int first, int later, int chosen, int ads)
 	{
 		var flags = "IceAgeGame AndroidVersion" + kindle;
 		Scenes.BootToMenu(Ed(flags));
@@ -77,21 +77,33 @@ public class MenuTests : HostTest
 		Engine.Frame();
 		Assert.Equal(later, QualitySettings.Level);
 		Assert.Equal(2, PlayerPrefs.GetInt("AndroidQuality"));
+		PlayerPrefs.SetInt("AndroidQuality", 0); // the player picks low quality
+		PlayerPrefs.Save();
+		Relaunch();
+		Scenes.Boot(Ed(flags));
+		Engine.Frame();
+		Assert.Equal(chosen, QualitySettings.Level);
+		Assert.Equal(0, PlayerPrefs.GetInt("AndroidQuality"));
 	}
 
 	[Theory]
 	[InlineData("PCVersion", true)]
 	[InlineData("AndroidVersion", false)]
 	[InlineData("IphoneVersion", false)]
+	[InlineData("IphoneVersion GameCenter", false)]
 	public void MenuScrollsOpenThenShowsThePlatformsPlayButtons(string platform, bool desktop)
 	{
 		var menu = Scenes.BootToMenu(Ed("Dino2Game " + platform));
+		Assert.Equal(desktop, Screen.fullScreen);
+		Assert.True(Screen.width > Screen.height); // landscape on every platform
 		Engine.Run(3);
 		Assert.True(menu.ScrollMenuAnimation.IsPlaying("ScrollOpen"));
 		Assert.False(menu.DesktopPlayButtonObj.activeSelf || menu.AndroidPlayButtonObj.activeSelf);
 		Assert.True(Scenes.RunUntilPlayShows(menu));
+		var gameCenter = platform.EndsWith("GameCenter");
 		Assert.Equal(desktop, menu.DesktopPlayButtonObj.activeSelf && menu.DesktopQuitButtonObj.activeSelf);
-		Assert.Equal(!desktop, menu.AndroidPlayButtonObj.activeSelf);
+		Assert.Equal(!desktop && !gameCenter, menu.AndroidPlayButtonObj.activeSelf);
+		Assert.Equal(gameCenter, menu.IosPlayButtonObj.activeSelf);
 		Assert.Equal(!desktop, menu.TryMeObj.activeSelf);
 		Assert.Equal("Sprites/Dino2Burn", menu.ReplacementSprite.nextSprite.name);
 		Assert.Equal("Audio/MusicThemeSafari", menu.MusicTheme.clip.name);

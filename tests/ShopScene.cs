@@ -12,6 +12,7 @@ public static class ShopScene
 		"free" => l => { l.IceAgeGame = true; l.AndroidVersion = true; l.FreeVersion = true; },
 		"paid" => l => { l.IceAgeGame = true; l.AndroidVersion = true; },
 		"safari2" => l => { l.Safari2Game = true; l.AndroidVersion = true; l.FreeVersion = true; },
+		"4x4" => l => { l.Safari4x4Game = true; l.AndroidVersion = true; l.FreeVersion = true; },
 		"zombie" => l => { l.ZombieGame = true; l.ZombieDinoGame = true; l.AndroidVersion = true; l.FreeVersion = true; },
 		"amazon" => l => { l.IceAgeGame = true; l.AndroidVersion = true; l.AmazonVersion = true; l.FreeVersion = true; },
 		_ => throw new ArgumentException(name)

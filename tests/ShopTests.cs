@@ -43,6 +43,18 @@ public class ShopTests : HostTest
 		Assert.Equal(25, menu.SungaAmount);
 	}
 
+	[Theory] // a safari update moves an old purchase to its new slot once, not on down the chain
+	[InlineData("safari2")]
+	[InlineData("4x4")]
+	public void TheSafariUpdateMovesEachOldItemOnce(string edition)
+	{
+		PlayerPrefs.SetInt("ShopSQBought2", 2);
+		var menu = ShopScene.Menu(edition, 0);
+		Assert.True(menu.ShopSQBought[3]);
+		Assert.False(menu.ShopSQBought[5] || menu.ShopSQBought[9]);
+		Assert.Equal(new[] { 2, 0 }, new[] { PlayerPrefs.GetInt("ShopSQBought3"), PlayerPrefs.GetInt("ShopSQBought5") });
+	}
+
 	[Fact] // J5: the pack is chosen, billing keyed and asked; a paid purchase credits and removes ads
 	public void CurrencyShopCreditsAPaidPack()
 	{

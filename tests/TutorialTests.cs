@@ -174,7 +174,7 @@ public class TutorialTests : HostTest
 			at.Add(gull.transform.position.x);
 			gull.name = "seen";
 		}
-		Assert.Equal(new[] { 10f, 20f, 30f }, at);
+		Assert.Equal(new[] { 10f, 20f, 30f, 40f, 50f, 60f }, at);
 	}
 
 	[Fact]

@@ -414,7 +414,7 @@ public class AICanyonCharacterController : MonoBehaviour
 			if(AnimaCanyonRun)
 			{
 				// Clamped at 1 so the clip never plays faster than its normal speed.
-				RunSpeedNew = AnimalOverallSpeed / SpeedCalc;
+				RunSpeedNew = AnimalOverallSpeed * SpeedCalc;
 				
 				if (RunSpeedNew > 1)
 				{
@@ -513,7 +513,7 @@ public class AICanyonCharacterController : MonoBehaviour
 			if(AnimalWalk)
 			{
 				
-				RunSpeedNew = AnimalOverallSpeed / SpeedCalc;
+				RunSpeedNew = AnimalOverallSpeed * SpeedCalc;
 				
 				if (RunSpeedNew > 1)
 				{
@@ -547,7 +547,7 @@ public class AICanyonCharacterController : MonoBehaviour
 			if(AnimalRun)
 			{
 				
-				RunSpeedNew = AnimalOverallSpeed / SpeedCalc;
+				RunSpeedNew = AnimalOverallSpeed * SpeedCalc;
 				
 				if (RunSpeedNew > 1)
 				{

@@ -1065,9 +1065,9 @@ public class AICharacterController : MonoBehaviour
 			{
 				if (AnimalCanRunDie)
 				{
-					// Death is final only once the die clip has ended. Stats are then sent once,
-					// and the fade-out starts from full alpha.
-					if (!AnimalAnimation.IsPlaying ("RunDie"))
+					// Death is final only once the die clip (RunDie or Die) has ended. Stats are then
+					// sent once, and the fade-out starts from full alpha.
+					if (!AnimalAnimation.IsPlaying ("RunDie") && !AnimalAnimation.IsPlaying ("Die"))
 					{
 						OurDinoMainLoop.SendMessage ("StatsSetUp", AnimalNo);
 					
@@ -1164,7 +1164,7 @@ public class AICharacterController : MonoBehaviour
 	public void Explosion (Vector3 ExplodePosition)
 	{
 		RangerDistance = Vector3.Distance (AnimalTransform.position, ExplodePosition);
-		if (RangerDistance < 6)
+		if (RangerDistance < 6 && !AnimalDead && !AnimalDying)
 		{
 			Die();
 		}

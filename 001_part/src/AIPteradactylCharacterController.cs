@@ -108,7 +108,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 	[Header("Animal Spawns")]
 	public int SpawnMin;
 	public int SpawnMax;
-	public Transform[] SpawnTransform = new Transform[70];
+	public Transform[] SpawnTransform = new Transform[130];
 	int rndNo;
 	float distanceToGround;
 	Vector3 angles;
@@ -368,15 +368,15 @@ public class AIPteradactylCharacterController : MonoBehaviour
 					float turnYaw = turnAngles.y;
 					float turnPitch = turnAngles.x;
 
-					// TurnX is captured once per excursion. It is re-armed only when the animal is
-					// back inside the inner box below.
+					// TurnX is captured once per excursion. It is re-armed when the animal is back
+					// inside the inner box below, and at each respawn.
 					if (FirstTurn)
 					{
 						TurnX = turnYaw;
 						FirstTurn = false;
 					}
 
-					if (turnYaw < TurnX + 180)
+					if ((turnYaw - TurnX + 360) % 360 < 180)
 					{
 						turnYaw = turnYaw + 0.75f;
 					}
@@ -673,13 +673,13 @@ public class AIPteradactylCharacterController : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Any explosion within 6 units kills the animal.
+	/// Any explosion within 6 units kills the animal, unless it is already dying or dead.
 	/// </summary>
 	public virtual void Explosion(Vector3 ExplodePosition)
 	{
 		RangerDistance = Vector3.Distance(Pterdactyl.position, ExplodePosition);
 
-		if (RangerDistance < 6)
+		if (RangerDistance < 6 && !PterdactylDead && !PterdactylDying)
 		{
 			Die();
 		}
@@ -832,7 +832,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 			PterdactylHitCount = 0;
 			GasHealth = 100;
 			PterdactylAttackCount = 0;
-			FirstTurn = false;
+			FirstTurn = true;
 
 			PterdactylRenderer.material = FadePterdactylMaterial;
 			// FadeDead 0 puts Update into its fade-in phase; live behaviour resumes once it

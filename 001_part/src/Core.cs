@@ -65,9 +65,8 @@ public class Core : MonoBehaviour
 		}
 		if ( BirdOnScene < MaxBird && TimeSpawn >= 5 )
 		{
-			// The int overload of Random.Range excludes its maximum, so this yields 1, 2 or 3
-			// only; Spawn4 to Spawn6 are never picked with these bounds.
-			float pickSpawn = Mathf.Round( UnityEngine.Random.Range(1, 4) );
+			// The int overload of Random.Range excludes its maximum, so this yields 1 to 6.
+			float pickSpawn = Mathf.Round( UnityEngine.Random.Range(1, 7) );
 			if ( pickSpawn == 1.0F )
 			{
 				Instantiate( Gull, Spawn1.transform.position, Quaternion.identity );

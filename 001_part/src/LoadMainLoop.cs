@@ -171,7 +171,7 @@ public class LoadMainLoop : MonoBehaviour
 		}
 		if ( MacVersion || PCVersion )
 		{
-			Screen.SetResolution( 768, 1024, true );
+			Screen.SetResolution( 1024, 768, true );
 			Screen.fullScreen = true;
 			Screen.showCursor = false;
 		}
@@ -190,8 +190,8 @@ public class LoadMainLoop : MonoBehaviour
 				AndroidQuality = PlayerPrefs.GetInt("AndroidQuality");
 			}
 			QualitySettings.SetQualityLevel( AndroidQuality, false );
-			// This only changes LowVersion; the quality level saved below is always 2, whatever
-			// was applied here.
+			// This only changes LowVersion; the quality level saved below on a first run is 2,
+			// whatever was applied here.
 			if ( AndroidQuality > 0 )
 			{
 				LowVersion = false;
@@ -218,10 +218,12 @@ public class LoadMainLoop : MonoBehaviour
 			Screen.autorotateToLandscapeRight = false;
 		}
 		useGUILayout = false;
-		// Overwrites the stored quality with 2 on every launch, so next launch reads 2 unless
-		// HavePlayedBefore is 0.
-		AndroidQuality = 2;
-		PlayerPrefs.SetInt( "AndroidQuality", AndroidQuality );
+		// A first run stores quality 2 for the next launch; later launches keep the stored level.
+		if ( PlayerPrefs.GetInt("HavePlayedBefore") == 0 )
+		{
+			AndroidQuality = 2;
+			PlayerPrefs.SetInt( "AndroidQuality", AndroidQuality );
+		}
 		PlayerPrefs.Save();
 	}
 	// Use this for initialization
@@ -727,11 +729,10 @@ public class LoadMainLoop : MonoBehaviour
 		yield return async;
 		Color _NINETEST;
 		LoadingSymbolGUIImage[10].color = _NINETEST = LoadingSymbolGUIImage[10].color = new Color(LoadingSymbolGUIImage[10].color.r, LoadingSymbolGUIImage[10].color.g, LoadingSymbolGUIImage[10].color.b, 1);
-		// This operation is not awaited, so the last slot lights and MenuScene is requested before
-		// ZombieAreaBundle finishes.
 		if ( ZombieGame )
 		{
 			async = Application.LoadLevelAdditiveAsync("ZombieAreaBundle");
+			yield return async;
 		}
 		Color _TENTEST;
 		LoadingSymbolGUIImage[11].color = _TENTEST = LoadingSymbolGUIImage[11].color = new Color(LoadingSymbolGUIImage[11].color.r, LoadingSymbolGUIImage[11].color.g, LoadingSymbolGUIImage[11].color.b, 1);

@@ -557,62 +557,62 @@ public class MenuMainLoop : MonoBehaviour
 			ShopSQBoughtData [2] = 0;
 			ShopSQBoughtData [2] = PlayerPrefs.GetInt ("ShopSQBought2");
 			if (ShopSQBoughtData [2] >= 1) {
-				ShopSQBought [3] = true; PlayerPrefs.SetInt ("ShopSQBought3", 2);
+				ShopSQBought [3] = true;
 			}
 			ShopSQBoughtData [3] = 0;
 			ShopSQBoughtData [3] = PlayerPrefs.GetInt ("ShopSQBought3");
 			if (ShopSQBoughtData [3] >= 1) {
-				ShopSQBought [5] = true; PlayerPrefs.SetInt ("ShopSQBought5", 2);
+				ShopSQBought [5] = true;
 			}
 			ShopSQBoughtData [4] = 0;
 			ShopSQBoughtData [4] = PlayerPrefs.GetInt ("ShopSQBought4");
 			if (ShopSQBoughtData [4] >= 1) {
-				ShopSQBought [8] = true; PlayerPrefs.SetInt ("ShopSQBought8", 2);
+				ShopSQBought [8] = true;
 			}
 			ShopSQBoughtData [5] = 0;
 			ShopSQBoughtData [5] = PlayerPrefs.GetInt ("ShopSQBought5");
 			if (ShopSQBoughtData [5] >= 1) {
-				ShopSQBought [9] = true; PlayerPrefs.SetInt ("ShopSQBought9", 2);
+				ShopSQBought [9] = true;
 			}
 			ShopSQBoughtData [6] = 0;
 			ShopSQBoughtData [6] = PlayerPrefs.GetInt ("ShopSQBought6");
 			if (ShopSQBoughtData [6] >= 1) {
-				ShopSQBought [10] = true; PlayerPrefs.SetInt ("ShopSQBought10", 2);
+				ShopSQBought [10] = true;
 			}
 			ShopSQBoughtData [7] = 0;
 			ShopSQBoughtData [7] = PlayerPrefs.GetInt ("ShopSQBought7");
 			if (ShopSQBoughtData [7] >= 1) {
-				ShopSQBought [12] = true; PlayerPrefs.SetInt ("ShopSQBought12", 2);
+				ShopSQBought [12] = true;
 			}
 			ShopSQBoughtData [8] = 0;
 			ShopSQBoughtData [8] = PlayerPrefs.GetInt ("ShopSQBought8");
 			if (ShopSQBoughtData [8] >= 1) {
-				ShopSQBought [20] = true; PlayerPrefs.SetInt ("ShopSQBought20", 2);
+				ShopSQBought [20] = true;
 			}
 			ShopSQBoughtData [9] = 0;
 			ShopSQBoughtData [9] = PlayerPrefs.GetInt ("ShopSQBought9");
 			if (ShopSQBoughtData [9] >= 1) {
-				ShopSQBought [23] = true; PlayerPrefs.SetInt ("ShopSQBought23", 2);
+				ShopSQBought [23] = true;
 			}
 			ShopSQBoughtData [10] = 0;
 			ShopSQBoughtData [10] = PlayerPrefs.GetInt ("ShopSQBought10");
 			if (ShopSQBoughtData [10] >= 1) {
-				ShopSQBought [25] = true; PlayerPrefs.SetInt ("ShopSQBought25", 2);
+				ShopSQBought [25] = true;
 			}
 			ShopSQBoughtData [11] = 0;
 			ShopSQBoughtData [11] = PlayerPrefs.GetInt ("ShopSQBought11");
 			if (ShopSQBoughtData [11] >= 1) {
-				ShopSQBought [29] = true; PlayerPrefs.SetInt ("ShopSQBought29", 2);
+				ShopSQBought [29] = true;
 			}
 			ShopSQBoughtData [12] = 0;
 			ShopSQBoughtData [12] = PlayerPrefs.GetInt ("ShopSQBought12");
 			if (ShopSQBoughtData [12] >= 1) {
-				ShopSQBought [27] = true; PlayerPrefs.SetInt ("ShopSQBought27", 2);
+				ShopSQBought [27] = true;
 			}
 			ShopSQBoughtData [13] = 0;
 			ShopSQBoughtData [13] = PlayerPrefs.GetInt ("ShopSQBought13");
 			if (ShopSQBoughtData [13] >= 1) {
-				ShopSQBought [32] = true; PlayerPrefs.SetInt ("ShopSQBought32", 2);
+				ShopSQBought [32] = true;
 			}
 			PlayerPrefs.SetInt ("UpdateNewNo", 1);
 		}
@@ -620,57 +620,57 @@ public class MenuMainLoop : MonoBehaviour
 			ShopSQBoughtData [2] = 0;
 			ShopSQBoughtData [2] = PlayerPrefs.GetInt ("ShopSQBought2");
 			if (ShopSQBoughtData [2] >= 1) {
-				ShopSQBought [3] = true; PlayerPrefs.SetInt ("ShopSQBought3", 2);
+				ShopSQBought [3] = true;
 			}
 			ShopSQBoughtData [3] = 0;
 			ShopSQBoughtData [3] = PlayerPrefs.GetInt ("ShopSQBought3");
 			if (ShopSQBoughtData [3] >= 1) {
-				ShopSQBought [5] = true; PlayerPrefs.SetInt ("ShopSQBought5", 2);
+				ShopSQBought [5] = true;
 			}
 			ShopSQBoughtData [4] = 0;
 			ShopSQBoughtData [4] = PlayerPrefs.GetInt ("ShopSQBought4");
 			if (ShopSQBoughtData [4] >= 1) {
-				ShopSQBought [8] = true; PlayerPrefs.SetInt ("ShopSQBought8", 2);
+				ShopSQBought [8] = true;
 			}
 			ShopSQBoughtData [5] = 0;
 			ShopSQBoughtData [5] = PlayerPrefs.GetInt ("ShopSQBought5");
 			if (ShopSQBoughtData [5] >= 1) {
-				ShopSQBought [21] = true; PlayerPrefs.SetInt ("ShopSQBought21", 2);
+				ShopSQBought [21] = true;
 			}
 			ShopSQBoughtData [6] = 0;
 			ShopSQBoughtData [6] = PlayerPrefs.GetInt ("ShopSQBought6");
 			if (ShopSQBoughtData [6] >= 1) {
-				ShopSQBought [9] = true; PlayerPrefs.SetInt ("ShopSQBought9", 2);
+				ShopSQBought [9] = true;
 			}
 			ShopSQBoughtData [7] = 0;
 			ShopSQBoughtData [7] = PlayerPrefs.GetInt ("ShopSQBought7");
 			if (ShopSQBoughtData [7] >= 1) {
-				ShopSQBought [10] = true; PlayerPrefs.SetInt ("ShopSQBought10", 2);
+				ShopSQBought [10] = true;
 			}
 			ShopSQBoughtData [8] = 0;
 			ShopSQBoughtData [8] = PlayerPrefs.GetInt ("ShopSQBought8");
 			if (ShopSQBoughtData [8] >= 1) {
-				ShopSQBought [12] = true; PlayerPrefs.SetInt ("ShopSQBought12", 2);
+				ShopSQBought [12] = true;
 			}
 			ShopSQBoughtData [9] = 0;
 			ShopSQBoughtData [9] = PlayerPrefs.GetInt ("ShopSQBought9");
 			if (ShopSQBoughtData [9] >= 1) {
-				ShopSQBought [20] = true; PlayerPrefs.SetInt ("ShopSQBought20", 2);
+				ShopSQBought [20] = true;
 			}
 			ShopSQBoughtData [10] = 0;
 			ShopSQBoughtData [10] = PlayerPrefs.GetInt ("ShopSQBought10");
 			if (ShopSQBoughtData [10] >= 1) {
-				ShopSQBought [23] = true; PlayerPrefs.SetInt ("ShopSQBought23", 2);
+				ShopSQBought [23] = true;
 			}
 			ShopSQBoughtData [11] = 0;
 			ShopSQBoughtData [11] = PlayerPrefs.GetInt ("ShopSQBought11");
 			if (ShopSQBoughtData [11] >= 1) {
-				ShopSQBought [25] = true; PlayerPrefs.SetInt ("ShopSQBought25", 2);
+				ShopSQBought [25] = true;
 			}
 			ShopSQBoughtData [12] = 0;
 			ShopSQBoughtData [12] = PlayerPrefs.GetInt ("ShopSQBought12");
 			if (ShopSQBoughtData [12] >= 1) {
-				ShopSQBought [29] = true; PlayerPrefs.SetInt ("ShopSQBought29", 2);
+				ShopSQBought [29] = true;
 			}
 			PlayerPrefs.SetInt ("UpdateNewNo", 1);
 		}
@@ -722,6 +722,9 @@ public class MenuMainLoop : MonoBehaviour
 			}
 			PlayerPrefs.SetInt ("UpdateNewNo", 1);
 		}
+		// The safari updates save their new items only once every old key has been read, so no
+		// written key is read back as an old purchase.
+		for (iLoop = 0; iLoop < ShopMaxItems; iLoop++) if (ShopSQBought [iLoop]) PlayerPrefs.SetInt ("ShopSQBought"+iLoop.ToString("f0"), 2);
 		
 		iLoop = 0; for (; iLoop < ShopMaxItems; iLoop++) ShopSQBought [iLoop] = false;
 		
@@ -1727,6 +1730,7 @@ public class MenuMainLoop : MonoBehaviour
 					DesktopQuitButtonObj.SetActive(true);
 				}
 				else if(GameCenter != true) AndroidPlayButtonObj.SetActive(true);
+				else IosPlayButtonObj.SetActive(true);
 				ScrollOpen = false;
 			}
 		}
