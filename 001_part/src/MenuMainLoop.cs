@@ -678,47 +678,47 @@ public class MenuMainLoop : MonoBehaviour
 			ShopSQBoughtData [2] = 0;
 			ShopSQBoughtData [2] = PlayerPrefs.GetInt ("ShopSQBought2");
 			if (ShopSQBoughtData [2] >= 1) {
-				ShopSQBought [11] = true; PlayerPrefs.SetInt ("ShopSQBought11", 2);
+				ShopSQBought [11] = true;
 			}
 			ShopSQBoughtData [3] = 0;
 			ShopSQBoughtData [3] = PlayerPrefs.GetInt ("ShopSQBought3");
 			if (ShopSQBoughtData [3] >= 1) {
-				ShopSQBought [13] = true; PlayerPrefs.SetInt ("ShopSQBought13", 2);
+				ShopSQBought [13] = true;
 			}
 			ShopSQBoughtData [4] = 0;
 			ShopSQBoughtData [4] = PlayerPrefs.GetInt ("ShopSQBought4");
 			if (ShopSQBoughtData [4] >= 1) {
-				ShopSQBought [24] = true; PlayerPrefs.SetInt ("ShopSQBought24", 2);
+				ShopSQBought [24] = true;
 			}
 			ShopSQBoughtData [5] = 0;
 			ShopSQBoughtData [5] = PlayerPrefs.GetInt ("ShopSQBought5");
 			if (ShopSQBoughtData [5] >= 1) {
-				ShopSQBought [18] = true; PlayerPrefs.SetInt ("ShopSQBought18", 2);
+				ShopSQBought [18] = true;
 			}
 			ShopSQBoughtData [6] = 0;
 			ShopSQBoughtData [6] = PlayerPrefs.GetInt ("ShopSQBought6");
 			if (ShopSQBoughtData [6] >= 1) {
-				ShopSQBought [30] = true; PlayerPrefs.SetInt ("ShopSQBought30", 2);
+				ShopSQBought [30] = true;
 			}
 			ShopSQBoughtData [7] = 0;
 			ShopSQBoughtData [7] = PlayerPrefs.GetInt ("ShopSQBought7");
 			if (ShopSQBoughtData [7] >= 1) {
-				ShopSQBought [14] = true; PlayerPrefs.SetInt ("ShopSQBought14", 2);
+				ShopSQBought [14] = true;
 			}
 			ShopSQBoughtData [8] = 0;
 			ShopSQBoughtData [8] = PlayerPrefs.GetInt ("ShopSQBought8");
 			if (ShopSQBoughtData [8] >= 1) {
-				ShopSQBought [31] = true; PlayerPrefs.SetInt ("ShopSQBought31", 2);
+				ShopSQBought [31] = true;
 			}
 			ShopSQBoughtData [9] = 0;
 			ShopSQBoughtData [9] = PlayerPrefs.GetInt ("ShopSQBought9");
 			if (ShopSQBoughtData [9] >= 1) {
-				ShopSQBought [33] = true; PlayerPrefs.SetInt ("ShopSQBought33", 2);
+				ShopSQBought [33] = true;
 			}
 			ShopSQBoughtData [10] = 0;
 			ShopSQBoughtData [10] = PlayerPrefs.GetInt ("ShopSQBought10");
 			if (ShopSQBoughtData [10] >= 1) {
-				ShopSQBought [28] = true; PlayerPrefs.SetInt ("ShopSQBought28", 2);
+				ShopSQBought [28] = true;
 			}
 			PlayerPrefs.SetInt ("UpdateNewNo", 1);
 		}
