@@ -121,6 +121,20 @@ public class HerdTests : HostTest
 	}
 
 	[Fact]
+	public void FarFromTheRangerTheFlyerPatrolsNearItsBox()
+	{
+		var s = new HerdScene();
+		var f = Sky(s);
+		s.Ranger.HumanTransform.position = new Vector3(5000, 0, 5000);
+		for (int i = 0; i < 30000; i++)
+		{
+			Engine.Frame();
+			var at = f.Pterdactyl.position;
+			Assert.True(at.x > -100 && at.x < 650 && at.z > -150 && at.z < 600, $"frame {i}: {at}");
+		}
+	}
+
+	[Fact]
 	public void FlyerSpawnsFarAtHeight27AndFadesIn()
 	{
 		var s = new HerdScene();

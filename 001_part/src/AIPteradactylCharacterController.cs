@@ -369,7 +369,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 					float turnPitch = turnAngles.x;
 
 					// TurnX is captured once per excursion. It is re-armed when the animal is back
-					// inside the inner box below, and at each respawn.
+					// inside the box below, and at each respawn.
 					if (FirstTurn)
 					{
 						TurnX = turnYaw;
@@ -391,16 +391,15 @@ public class AIPteradactylCharacterController : MonoBehaviour
 					Pterdactyl.rotation = Quaternion.Euler(turnPitch, turnYaw, 0);
 				}
 
-				// Only the inner box x 100..450, z 50..400 re-arms the edge turn. Between it and
-				// the outer edge, FirstTurn keeps its value, so a finished turn is not restarted
-				// there.
-				if (Pterdactyl.position.x >= 100)
+				// Back inside x 0..550, z -50..500 the edge turn is re-armed, so the next exit
+				// captures a fresh heading.
+				if (Pterdactyl.position.x >= 0)
 				{
-					if (Pterdactyl.position.x <= 450)
+					if (Pterdactyl.position.x <= 550)
 					{
-						if (Pterdactyl.position.z >= 50)
+						if (Pterdactyl.position.z >= -50)
 						{
-							if (Pterdactyl.position.z <= 400)
+							if (Pterdactyl.position.z <= 500)
 							{
 								FirstTurn = true;
 							}
