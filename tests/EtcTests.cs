@@ -1,5 +1,5 @@
-// The 002_part jobs: rate me and purchase messages (Etc), try-me (TryMe), the come-back reminder
-// (Notiftyme) and the Testing toggles (GAPS.md J7 second half, J8, J9, J16).
+// Rate me and purchase messages (Etc), try-me (TryMe), the come-back reminder (Notiftyme) and the
+// Testing toggles.
 using System.Linq;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// J10: the map / pause scroll of the hunt (NGUIMessages).
+// The map / pause scroll of the hunt (NGUIMessages).
 using System.Linq;
 using UnityEngine;
 using Xunit;

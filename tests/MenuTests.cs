@@ -1,4 +1,4 @@
-// Boot, menu, play and back, ads, try-me (GAPS.md J1, J2, J3, J6, J7 first half).
+// Boot, menu, play and back, ads, try-me.
 using System;
 using System.IO;
 using System.Linq;

@@ -6,7 +6,7 @@ public class ShopTests : HostTest
 {
 	static string Last() => MobileNativeMessage.Shown.Last().title;
 
-	[Theory] // J4: the edition's cost is shown, asked, paid; item 49 brings arrows
+	[Theory] // The item shop: the edition's cost is shown, asked, paid; item 49 brings arrows
 	[InlineData("free", 2, 20, 0)]
 	[InlineData("paid", 49, 980, 5)]
 	public void ItemShopBuysAnAffordableItem(string edition, int item, int cost, int arrows)
@@ -55,7 +55,7 @@ public class ShopTests : HostTest
 		Assert.Equal(new[] { 2, 0 }, new[] { PlayerPrefs.GetInt("ShopSQBought3"), PlayerPrefs.GetInt("ShopSQBought5") });
 	}
 
-	[Fact] // J5: the pack is chosen, billing keyed and asked; a paid purchase credits and removes ads
+	[Fact] // The currency shop: the pack is chosen, billing keyed and asked; a paid purchase credits and removes ads
 	public void CurrencyShopCreditsAPaidPack()
 	{
 		var menu = ShopScene.Menu("free", 5);
