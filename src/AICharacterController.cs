@@ -188,7 +188,7 @@ public class AICharacterController : MonoBehaviour
 	public bool AnimalCanRunDie;
 
 	Vector3 angles;
-	float x, y, z, DirX;
+	float yaw, pitch, z, DirX;
 	Transform TmpTrans;
 	Quaternion GrdTilt;
 	float GrdSmooth = 0.2f;
@@ -1819,11 +1819,11 @@ public class AICharacterController : MonoBehaviour
 			AnimalTransform.position = spawnPos;
 			
 			angles = AnimalTransform.eulerAngles; 
-			x = angles.y;
-			y = angles.x;
+			yaw = angles.y;
+			pitch = angles.x;
 			
-			x = x + UnityEngine.Random.Range (0f, 360f);
-			AnimalTransform.rotation = Quaternion.Euler (y, x, 0);
+			yaw = yaw + UnityEngine.Random.Range (0f, 360f);
+			AnimalTransform.rotation = Quaternion.Euler (pitch, yaw, 0);
 			
 			// Setting the counter to its threshold makes the water check run on the first frame
 			// after spawning.
@@ -1944,11 +1944,11 @@ public class AICharacterController : MonoBehaviour
 		AnimalTransform.position = raptorPos;
 		
 		angles = AnimalTransform.eulerAngles; 
-		x = angles.y;
-		y = angles.x;
+		yaw = angles.y;
+		pitch = angles.x;
 		
-		x = x + UnityEngine.Random.Range (0f, 360f);
-		AnimalTransform.rotation = Quaternion.Euler (y, x, 0);
+		yaw = yaw + UnityEngine.Random.Range (0f, 360f);
+		AnimalTransform.rotation = Quaternion.Euler (pitch, yaw, 0);
 		
 		AnimalWaterSplashStanding.SetActive (false);
 		raptorPos = AnimalTransform.position;
