@@ -528,7 +528,7 @@ public class AICharacterController : MonoBehaviour
 						RangerDistance = Vector3.Distance(AnimalTransform.position, ProxMineTrans[iLoop].position);
 						if (RangerDistance < 6)
 						{
-							GameObject newExplosion = (GameObject) Instantiate(MineExposion, ProxMineTrans[iLoop].position, ProxMineTrans[iLoop].rotation);
+							Instantiate(MineExposion, ProxMineTrans[iLoop].position, ProxMineTrans[iLoop].rotation);
 							AnimalsObj.BroadcastMessage("TurnMineOff", iLoop, SendMessageOptions.DontRequireReceiver);
 							ProxMineActive[iLoop] = false;
 							OurHumanAI.TurnMineOff(iLoop);
@@ -1420,7 +1420,7 @@ public class AICharacterController : MonoBehaviour
 		}
 
 		// The hit effect is parented to the collider so it moves with the body.
-		newDecal.transform.parent = AnimalColTrans.transform;
+		newDecal.transform.parent = AnimalColTrans;
 		
 		if (AnimalHitCount >= AnimalHitCountDie)
 		{
@@ -1533,12 +1533,8 @@ public class AICharacterController : MonoBehaviour
 				// others freeze their animation and agent.
 				AnimalPause = true;
 				
-				AnimationState state;
-				
-				foreach(AnimationState stateLoop in AnimalAnimation) 
+				foreach(AnimationState state in AnimalAnimation) 
 				{
-					state = stateLoop;
-					
 					state.speed = 0;
 				}
 				
@@ -1553,12 +1549,8 @@ public class AICharacterController : MonoBehaviour
 	{
 		if (AnimalOn)
 		{
-			AnimationState state;
-			
-			foreach(AnimationState stateLoop in AnimalAnimation) 
+			foreach(AnimationState state in AnimalAnimation) 
 			{
-				state = stateLoop;
-				
 				state.speed = 1;
 			}
 			
