@@ -202,9 +202,8 @@ public class AIZombieController : MonoBehaviour
     public float MissDistance;
     public GameObject HitParticles;
     Vector3 angles;
-    float x;
-    float y;
-    float z;
+    float yaw;
+    float pitch;
     Vector3 NavDestination; 
     int AfterAttackCount;
     int AfterAttackMax;
@@ -1338,13 +1337,12 @@ public class AIZombieController : MonoBehaviour
             HumanNavMeshAgent.enabled = false; 
             HumanNewSpawn();
             GameBegin = false;
-            // The names are crossed: x holds the yaw and y the pitch. Only the yaw gets a random
-            // 0–360 turn; roll is zeroed.
+            // Only the yaw gets a random 0–360 turn; roll is zeroed.
             angles = HumanTransform.eulerAngles;
-            x = angles.y;
-            y = angles.x;
-            x += UnityEngine.Random.Range(0.0f,360.0f);
-            HumanTransform.rotation = Quaternion.Euler(y,x, 0);
+            yaw = angles.y;
+            pitch = angles.x;
+            yaw += UnityEngine.Random.Range(0.0f,360.0f);
+            HumanTransform.rotation = Quaternion.Euler(pitch,yaw, 0);
         }
 
         ZombieGetingUp = false;
@@ -1387,10 +1385,10 @@ public class AIZombieController : MonoBehaviour
             ZombieNewSpawn();
             GameBegin = false;
             angles = ZombieTransform.eulerAngles;
-            x = angles.y;
-            y = angles.x;
-            x += UnityEngine.Random.Range(0.0f,360.0f);
-            ZombieTransform.rotation = Quaternion.Euler(y,x,0); 
+            yaw = angles.y;
+            pitch = angles.x;
+            yaw += UnityEngine.Random.Range(0.0f,360.0f);
+            ZombieTransform.rotation = Quaternion.Euler(pitch,yaw,0); 
             ZombieNavMeshAgent.enabled = true;
         }
         ZombieNavMeshAgent.updateRotation = true;
