@@ -411,7 +411,7 @@ public class AIZombieController : MonoBehaviour
                     CheckDistance = (Vector3.Distance(HumanTransform.position, ProxMineTrans[iLoop].position));
                     if(CheckDistance < 7)
                     {                
-                        GameObject Go = (GameObject)Instantiate(MineExposion, ProxMineTrans[iLoop].position, ProxMineTrans[iLoop].rotation);
+                        Instantiate(MineExposion, ProxMineTrans[iLoop].position, ProxMineTrans[iLoop].rotation);
                         // Every other character under AnimalsObj and the player's AI are told the
                         // mine is spent. That keeps one blast from firing again in other slots.
                         AnimalsObj.BroadcastMessage("TurnMineOff",iLoop, SendMessageOptions.DontRequireReceiver);
@@ -897,7 +897,7 @@ public class AIZombieController : MonoBehaviour
                     CheckDistance = (Vector3.Distance(ZombieTransform.position, ProxMineTrans[iLoop].position)); 
                     if(CheckDistance < 7)
                     {                
-                        GameObject Go = (GameObject)Instantiate(MineExposion, ProxMineTrans[iLoop].position, ProxMineTrans[iLoop].rotation);
+                        Instantiate(MineExposion, ProxMineTrans[iLoop].position, ProxMineTrans[iLoop].rotation);
                         AnimalsObj.BroadcastMessage("TurnMineOff",iLoop, SendMessageOptions.DontRequireReceiver);
                         ProxMineActive[iLoop]=false;
                         OurHumanAI.TurnMineOff(iLoop);

@@ -75,7 +75,7 @@ if(OurGameControl.InMenu)
 {
 return;
 }
-var isIssue = false;
+var gateClosed = false;
 GateCount++;
 // Only one gate is examined every fifth frame: GateCount runs 1..5 and resets, so a given gate is
 // revisited every 40 frames.
@@ -108,7 +108,7 @@ if(JeepDistance > GateCloseDistance[GateNo])
 GateAnimation[GateNo].Play(GateNameClose[GateNo]);
 GateOpen[GateNo] = false;
 GateAreaOpen[GateAreaNo[GateNo]] = false;
-isIssue = true;
+gateClosed = true;
 GateAudio[GateNo].Play();
 }
 }
@@ -121,8 +121,8 @@ if(GateOpen[GateNo] == false)
 // Gates sharing one GateAreaNo act as a group: only one may be open at a time.
 if(GateAreaOpen[GateAreaNo[GateNo]] == false)
 {
-// isIssue is set only in the close branch, so it is always false when this test runs.
-if(isIssue == false)
+// gateClosed is set only in the close branch, so it is always false when this test runs.
+if(gateClosed == false)
 {
 GateAnimation[GateNo].Play(GateNameOpen[GateNo]);
 GateOpen[GateNo] = true;
