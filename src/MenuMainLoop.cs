@@ -380,10 +380,10 @@ public class MenuMainLoop : MonoBehaviour
 		for (iLoop = 0; iLoop < 7; iLoop++)
 		{
 			if (ZombieGame) {
-				SungaShopPriceLbl[iLoop].text = SungaShopZombiePrice[iLoop].ToString();
-				SungaShopAmountsLbl[iLoop].text = SungaShopZombieAmounts[iLoop].ToString();
-				SungaShopBuyNowPriceLbl[iLoop].text = SungaShopZombiePrice[iLoop].ToString();
-				SungaShopBuyNowAmountsLbl[iLoop].text = SungaShopZombieAmounts[iLoop].ToString();
+				SungaShopPriceLbl[iLoop].text = SungaShopZombiePrice[iLoop];
+				SungaShopAmountsLbl[iLoop].text = SungaShopZombieAmounts[iLoop];
+				SungaShopBuyNowPriceLbl[iLoop].text = SungaShopZombiePrice[iLoop];
+				SungaShopBuyNowAmountsLbl[iLoop].text = SungaShopZombieAmounts[iLoop];
 			}
 		}
 
