@@ -180,9 +180,9 @@ public class AICanyonCharacterController : MonoBehaviour
 
 	Vector3 angles;
 
-	float x;
+	float yaw;
 
-	float y;
+	float pitch;
 
 	float z;
 
@@ -386,7 +386,7 @@ public class AICanyonCharacterController : MonoBehaviour
 					
 					if (RangerDistance < 6)
 					{
-						GameObject Effect = (GameObject) Instantiate(MineExposion, ProxMineTrams[iLoop].position, ProxMineTrams[iLoop].rotation);
+						Instantiate(MineExposion, ProxMineTrams[iLoop].position, ProxMineTrams[iLoop].rotation);
 
 						// Clears this mine in every animal and in the human controller, so one
 						// mine kills one animal. The return skips the rest of this frame.
@@ -605,11 +605,9 @@ public class AICanyonCharacterController : MonoBehaviour
 			
 			AnimalFadeDead = 1;
 
-			float SingleColorAlpha = AnimalFadeDead;
-			
 			var SingleColorAlphaColor = AnimalFadeMaterial.color;
 			
-			SingleColorAlphaColor.a = SingleColorAlpha;
+			SingleColorAlphaColor.a = AnimalFadeDead;
 			
 			AnimalFadeMaterial.color = SingleColorAlphaColor;
 		}
@@ -624,11 +622,9 @@ public class AICanyonCharacterController : MonoBehaviour
 				AnimalFadeDead = AnimalFadeDead - 0.01f;
 			}
 			
-			float SingleColorAlpha = AnimalFadeDead;
-			
 			var SingleColorAlphaColor = AnimalFadeMaterial.color;
 			
-			SingleColorAlphaColor.a = SingleColorAlpha;
+			SingleColorAlphaColor.a = AnimalFadeDead;
 			
 			AnimalFadeMaterial.color = SingleColorAlphaColor;
 		}
@@ -642,11 +638,9 @@ public class AICanyonCharacterController : MonoBehaviour
 				AnimalFadeDead = AnimalFadeDead + 0.05f;
 			}
 			
-			float SingleColorAlpha = AnimalFadeDead;
-			
 			var SingleColorAlphaColor = AnimalFadeMaterial.color;
 			
-			SingleColorAlphaColor.a = SingleColorAlpha;
+			SingleColorAlphaColor.a = AnimalFadeDead;
 			
 			AnimalFadeMaterial.color = SingleColorAlphaColor;
 			
@@ -937,11 +931,9 @@ public class AICanyonCharacterController : MonoBehaviour
 			
 			AnimalFadeDead = 0;
 			
-			float SingleColorAlpha = AnimalFadeDead;
-
 			var SingleColorAlphaColor = AnimalFadeMaterial.color;
 
-			SingleColorAlphaColor.a = SingleColorAlpha;
+			SingleColorAlphaColor.a = AnimalFadeDead;
 
 			AnimalFadeMaterial.color = SingleColorAlphaColor;
 			
@@ -984,14 +976,14 @@ public class AICanyonCharacterController : MonoBehaviour
 
 			angles = AnimalTransform.eulerAngles;
 
-			x = angles.y;
+			yaw = angles.y;
 
-			y = angles.x;
+			pitch = angles.x;
 			
-			x += Random.Range(0f, 360f);
+			yaw += Random.Range(0f, 360f);
 			
 			// Keeps pitch, adds a random yaw and zeroes roll.
-			AnimalTransform.rotation = Quaternion.Euler(y,x,0);
+			AnimalTransform.rotation = Quaternion.Euler(pitch,yaw,0);
 
 
 			AnimalWaterSplashStanding.SetActive(false);
