@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityScript.Lang;
-using System.Collections.Generic;
 using Boo.Lang;
 using UnityEngine;
 
@@ -112,8 +111,8 @@ public class AIPteradactylCharacterController : MonoBehaviour
 	int rndNo;
 	float distanceToGround;
 	Vector3 angles;
-	float x;
-	float y;
+	float yaw;
+	float pitch;
 	float z;
 
 	[Header("Mines/Gas")]
@@ -131,7 +130,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 
 	public bool FirstTurn;
 	Vector3 Turnangles;
-	float TurnX;
+	float TurnStartYaw;
 	float TurnY;
 	float TurnZ;
 
@@ -154,7 +153,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		GameScript = (GameControlScripts)GameObject.FindWithTag("AreaParts").GetComponent(typeof(GameControlScripts));
+		GameScript = GameObject.FindWithTag("AreaParts").GetComponent<GameControlScripts>();
 		if (GameScript != null)
 		{
 			OurDinoMainLoop = GameScript.OurDinoMainLoop;
@@ -326,7 +325,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 							// A mine within 6 units explodes, is hidden, is switched off for every
 							// animal and the ranger script, and kills this animal. The return
 							// skips the rest of this frame's flight.
-							GameObject mineExplosion = (GameObject)GameObject.Instantiate(MineExposion, ProxMineTrams[iLoop].position, ProxMineTrams[iLoop].rotation);
+							GameObject.Instantiate(MineExposion, ProxMineTrams[iLoop].position, ProxMineTrams[iLoop].rotation);
 							ProxMineObj[iLoop].SetActive(false);
 
 							AnimalsObj.BroadcastMessage("TurnMineOff", iLoop, SendMessageOptions.DontRequireReceiver);
@@ -352,7 +351,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 				}
 
 				// Outside x 0..550, z -50..500 the animal glides and yaws 0.75 degrees per frame
-				// until it is 180 degrees past TurnX, which takes 240 frames. Then it flaps on.
+				// until it is 180 degrees past TurnStartYaw, which takes 240 frames. Then it flaps on.
 				if (Pterdactyl.position.x < 0 || Pterdactyl.position.x > 550 || Pterdactyl.position.z < -50 || Pterdactyl.position.z > 500)
 				{
 					if (!PterdactylAnimation.IsPlaying("PteradactylGlide"))
@@ -368,15 +367,15 @@ public class AIPteradactylCharacterController : MonoBehaviour
 					float turnYaw = turnAngles.y;
 					float turnPitch = turnAngles.x;
 
-					// TurnX is captured once per excursion. It is re-armed when the animal is back
+					// TurnStartYaw is captured once per excursion. It is re-armed when the animal is back
 					// inside the box below, and at each respawn.
 					if (FirstTurn)
 					{
-						TurnX = turnYaw;
+						TurnStartYaw = turnYaw;
 						FirstTurn = false;
 					}
 
-					if ((turnYaw - TurnX + 360) % 360 < 180)
+					if ((turnYaw - TurnStartYaw + 360) % 360 < 180)
 					{
 						turnYaw = turnYaw + 0.75f;
 					}
@@ -464,11 +463,10 @@ public class AIPteradactylCharacterController : MonoBehaviour
 						{
 							OurDinoMainLoop.PteroEagleTooFar = false;
 
-							float newAnimation_z = Pterdactyl.position.y + 1;
-							Vector3 newAnimation = Pterdactyl.position;
-							newAnimation.y = newAnimation_z;
+							Vector3 climbPosition = Pterdactyl.position;
+							climbPosition.y = Pterdactyl.position.y + 1;
 
-							Pterdactyl.position = newAnimation;
+							Pterdactyl.position = climbPosition;
 
 							Vector3 climbAngles = Pterdactyl.eulerAngles;
 							float climbYaw = climbAngles.y;
@@ -558,11 +556,10 @@ public class AIPteradactylCharacterController : MonoBehaviour
 				else
 				{
 					// Before the attack begins, the swoop sinks 0.01 per frame.
-					float newAnimation_za = Pterdactyl.position.y - 0.01f;
-					Vector3 newAnimation_a = Pterdactyl.position;
-					newAnimation_a.y = newAnimation_za;
+					Vector3 sinkPosition = Pterdactyl.position;
+					sinkPosition.y = Pterdactyl.position.y - 0.01f;
 
-					Pterdactyl.position = newAnimation_a;
+					Pterdactyl.position = sinkPosition;
 				}
 
 				// Aim eases toward the ranger by AttackFocus per frame: 12.5% beyond 8 units, 6.5%
@@ -618,11 +615,10 @@ public class AIPteradactylCharacterController : MonoBehaviour
 				PterdactylRagRenderer.material = FadeRagPterdactylMat;
 
 				PterdactylFadeDead = 1;
-				float newAnimation_f = PterdactylFadeDead;
-				Color newAnimation_ee = FadeRagPterdactylMat.color;
-				newAnimation_ee.a = newAnimation_f;
+				Color fadeColor = FadeRagPterdactylMat.color;
+				fadeColor.a = PterdactylFadeDead;
 
-				FadeRagPterdactylMat.color = newAnimation_ee;
+				FadeRagPterdactylMat.color = fadeColor;
 			}
 		}
 
@@ -635,11 +631,10 @@ public class AIPteradactylCharacterController : MonoBehaviour
 				PterdactylFadeDead -= 0.01f;
 			}
 
-			float newAnimation_fa = PterdactylFadeDead;
-			Color newAnimation_ea = FadeRagPterdactylMat.color;
-			newAnimation_ea.a = newAnimation_fa;
+			Color fadeColor = FadeRagPterdactylMat.color;
+			fadeColor.a = PterdactylFadeDead;
 
-			FadeRagPterdactylMat.color = newAnimation_ea;
+			FadeRagPterdactylMat.color = fadeColor;
 
 			if (!(FadeRagPterdactylMat.color.a > 0))
 			{
@@ -658,11 +653,10 @@ public class AIPteradactylCharacterController : MonoBehaviour
 				PterdactylFadeDead += 0.05f;
 			}
 
-			float newAnimation_g = PterdactylFadeDead;
-			Color newAnimation_ef = FadePterdactylMaterial.color;
-			newAnimation_ef.a = newAnimation_g;
+			Color fadeColor = FadePterdactylMaterial.color;
+			fadeColor.a = PterdactylFadeDead;
 
-			FadePterdactylMaterial.color = newAnimation_ef;
+			FadePterdactylMaterial.color = fadeColor;
 
 			if (!(FadePterdactylMaterial.color.a < 1))
 			{
@@ -721,9 +715,9 @@ public class AIPteradactylCharacterController : MonoBehaviour
 	{
 		if (!PterdactylDead && !PterdactylDying && !OurDinoMainLoop.BulletHitSomething && OurHumanAI.RayHitSomething.rigidbody == PterdactylRigidbody)
 		{
-			GameObject fireBullet = (GameObject)GameObject.Instantiate(HitParticles, HitPoint, OurHumanAI.RayHitSomething.transform.rotation);
+			GameObject hitEffect = (GameObject)GameObject.Instantiate(HitParticles, HitPoint, OurHumanAI.RayHitSomething.transform.rotation);
 			// Parented to the collider so the particles follow the body.
-			fireBullet.transform.parent = PterdactylColTrans.transform;
+			hitEffect.transform.parent = PterdactylColTrans.transform;
 			PterdactylScreamSound.Play();
 			PterdactylHitCount += 0.75f;
 
@@ -738,8 +732,8 @@ public class AIPteradactylCharacterController : MonoBehaviour
 	{
 		if (!PterdactylDead && !PterdactylDying && !OurDinoMainLoop.BulletHitSomething && OurGunAimer.RayHitSomething.rigidbody == PterdactylRigidbody)
 		{
-			GameObject fireBullet = (GameObject)GameObject.Instantiate(HitParticles, HitPoint, OurGunAimer.RayHitSomething.transform.rotation);
-			fireBullet.transform.parent = PterdactylColTrans.transform;
+			GameObject hitEffect = (GameObject)GameObject.Instantiate(HitParticles, HitPoint, OurGunAimer.RayHitSomething.transform.rotation);
+			hitEffect.transform.parent = PterdactylColTrans.transform;
 			PterdactylScreamSound.Play();
 			PterdactylHitCount += 1;
 
@@ -814,7 +808,7 @@ public class AIPteradactylCharacterController : MonoBehaviour
 			ShadowsOn = OurSceneController.ShadowsOn;
 			Ranger = OurHumanAI.HumanTransform;
 
-			AnimalCodeObj.SetActive((true));
+			AnimalCodeObj.SetActive(true);
 
 			PterdactylFlap = false;
 			PterdactylGlide = false;
@@ -837,19 +831,18 @@ public class AIPteradactylCharacterController : MonoBehaviour
 			// FadeDead 0 puts Update into its fade-in phase; live behaviour resumes once it
 			// reaches 1.
 			PterdactylFadeDead = 0;
-			float newAnimation_e = PterdactylFadeDead;
-			Color newAnimation = FadePterdactylMaterial.color;
-			newAnimation.a = newAnimation_e;
+			Color fadeColor = FadePterdactylMaterial.color;
+			fadeColor.a = PterdactylFadeDead;
 
-			FadePterdactylMaterial.color = newAnimation;
-			PterdactylObj.SetActive((true));
-			PterdactylColObj.SetActive((true));
-			PterdactylBodyObj.SetActive((true));
+			FadePterdactylMaterial.color = fadeColor;
+			PterdactylObj.SetActive(true);
+			PterdactylColObj.SetActive(true);
+			PterdactylBodyObj.SetActive(true);
 			OurRagdollInstantiator.DestroyDie();
 
 			PterdactylRenderer.enabled = true;
-			PterdactylShadowObj.SetActive((false));
-			PterdactylShadowRealObj.SetActive((false));
+			PterdactylShadowObj.SetActive(false);
+			PterdactylShadowRealObj.SetActive(false);
 
 			PterdactylSpeed = PterdactylFlySpeed;
 
@@ -873,26 +866,23 @@ public class AIPteradactylCharacterController : MonoBehaviour
 
 			// Jitters x and z by up to 2 units, then fixes the height at 27 and gives a random yaw
 			// with level pitch.
-			float newAnimation_f = Pterdactyl.position.x + UnityEngine.Random.Range(-2f, 2f);
-			Vector3 newAnimation_a = Pterdactyl.position;
-			newAnimation_a.x = newAnimation_f;
+			Vector3 spawnPosition = Pterdactyl.position;
+			spawnPosition.x = Pterdactyl.position.x + UnityEngine.Random.Range(-2f, 2f);
 
-			Pterdactyl.position = newAnimation_a;
-			float newAnimation_fa = Pterdactyl.position.z + UnityEngine.Random.Range(-2f, 2f);
-			Vector3 newAnimation_g = Pterdactyl.position;
-			newAnimation_g.z = newAnimation_fa;
+			Pterdactyl.position = spawnPosition;
+			spawnPosition = Pterdactyl.position;
+			spawnPosition.z = Pterdactyl.position.z + UnityEngine.Random.Range(-2f, 2f);
 
-			Pterdactyl.position = newAnimation_g;
-			float newAnimation_za = 27;
-			Vector3 newAnimation_aa = Pterdactyl.position;
-			newAnimation_aa.y = newAnimation_za;
+			Pterdactyl.position = spawnPosition;
+			spawnPosition = Pterdactyl.position;
+			spawnPosition.y = 27;
 
-			Pterdactyl.position = newAnimation_aa;
+			Pterdactyl.position = spawnPosition;
 			angles = Pterdactyl.eulerAngles;
-			x = angles.y;
-			y = angles.x;
-			x = x + UnityEngine.Random.Range(0f, 360f);
-			Pterdactyl.rotation = Quaternion.Euler(0, x, 0);
+			yaw = angles.y;
+			pitch = angles.x;
+			yaw = yaw + UnityEngine.Random.Range(0f, 360f);
+			Pterdactyl.rotation = Quaternion.Euler(0, yaw, 0);
 		}
 		else
 		{
