@@ -149,15 +149,15 @@ public class StarBurstController : MonoBehaviour
 		this.iLoop = 0;
 		while (this.iLoop < 25)
 		{
-			this.Bottle1RigidBody[this.iLoop].velocity = new Vector3(0f, 0f, 0f);
-			this.Bottle2RigidBody[this.iLoop].velocity = new Vector3(0f, 0f, 0f);
-			this.Bottle3RigidBody[this.iLoop].velocity = new Vector3(0f, 0f, 0f);
+			this.Bottle1RigidBody[this.iLoop].velocity = Vector3.zero;
+			this.Bottle2RigidBody[this.iLoop].velocity = Vector3.zero;
+			this.Bottle3RigidBody[this.iLoop].velocity = Vector3.zero;
 			this.Bottle1Transform[this.iLoop].localPosition = Vector3.zero;
 			this.Bottle2Transform[this.iLoop].localPosition = Vector3.zero;
 			this.Bottle3Transform[this.iLoop].localPosition = Vector3.zero;
-			this.Bottle1Transform[this.iLoop].rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
-			this.Bottle2Transform[this.iLoop].rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
-			this.Bottle3Transform[this.iLoop].rotation = Quaternion.Euler(new Vector3(0f, 0f, 0f));
+			this.Bottle1Transform[this.iLoop].rotation = Quaternion.identity;
+			this.Bottle2Transform[this.iLoop].rotation = Quaternion.identity;
+			this.Bottle3Transform[this.iLoop].rotation = Quaternion.identity;
 			this.iLoop++;
 		}
 		// The movement hint is shown first and its typing restarted, so the text types out even if
