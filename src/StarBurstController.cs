@@ -968,6 +968,4 @@ public class StarBurstController : MonoBehaviour
 	}
 	
 	public virtual void Main() {}
-	
-	public StarBurstController() {}
 }
