@@ -559,10 +559,9 @@ public class LoadMainLoop : MonoBehaviour
 			Application.LoadLevelAdditive("MapZom9");
 			Application.LoadLevelAdditive("MapZom13");
 		}
-		Color ZEROTEST;
 		// Sets slot 1 of the loading indicator fully opaque; slots 1 to 11 are lit in order as the
 		// steps finish, and slot 0 is never touched.
-		LoadingSymbolGUIImage[1].color = ZEROTEST = LoadingSymbolGUIImage[1].color = new Color(LoadingSymbolGUIImage[1].color.r, LoadingSymbolGUIImage[1].color.g, LoadingSymbolGUIImage[1].color.b, 1);
+		LoadingSymbolGUIImage[1].color = new Color(LoadingSymbolGUIImage[1].color.r, LoadingSymbolGUIImage[1].color.g, LoadingSymbolGUIImage[1].color.b, 1);
 		if ( !ZombieGame )
 		{
 			if ( AssassinGame )
@@ -618,8 +617,7 @@ public class LoadMainLoop : MonoBehaviour
 			async = Application.LoadLevelAdditiveAsync("MenuBundle1Scene");
 		}
 		yield return async;
-		Color _ONETEST;
-		LoadingSymbolGUIImage[2].color = _ONETEST = LoadingSymbolGUIImage[2].color = new Color(LoadingSymbolGUIImage[2].color.r, LoadingSymbolGUIImage[2].color.g, LoadingSymbolGUIImage[2].color.b, 1);
+		LoadingSymbolGUIImage[2].color = new Color(LoadingSymbolGUIImage[2].color.r, LoadingSymbolGUIImage[2].color.g, LoadingSymbolGUIImage[2].color.b, 1);
 		if ( ZombieGame )
 		{
 			async = Application.LoadLevelAdditiveAsync("MapZom27");
@@ -629,8 +627,7 @@ public class LoadMainLoop : MonoBehaviour
 			async = Application.LoadLevelAdditiveAsync("MenuBundle2Scene");
 		}
 		yield return async;
-		Color _TWOTEST;
-		LoadingSymbolGUIImage[3].color = _TWOTEST = LoadingSymbolGUIImage[3].color = new Color(LoadingSymbolGUIImage[3].color.r, LoadingSymbolGUIImage[3].color.g, LoadingSymbolGUIImage[3].color.b, 1);
+		LoadingSymbolGUIImage[3].color = new Color(LoadingSymbolGUIImage[3].color.r, LoadingSymbolGUIImage[3].color.g, LoadingSymbolGUIImage[3].color.b, 1);
 		if ( AssassinGame )
 		{
 			Application.LoadLevelAdditive("AnimalsSafari");
@@ -660,22 +657,19 @@ public class LoadMainLoop : MonoBehaviour
 			async = Application.LoadLevelAdditiveAsync("AssassinWaterBundle");
 		}
 		yield return async;
-		Color _THREETEST;
-		LoadingSymbolGUIImage[4].color = _THREETEST = LoadingSymbolGUIImage[4].color = new Color(LoadingSymbolGUIImage[4].color.r, LoadingSymbolGUIImage[4].color.g, LoadingSymbolGUIImage[4].color.b, 1);
+		LoadingSymbolGUIImage[4].color = new Color(LoadingSymbolGUIImage[4].color.r, LoadingSymbolGUIImage[4].color.g, LoadingSymbolGUIImage[4].color.b, 1);
 		if ( !DinoSafariGame && !Safari4x4Game )
 		{
 			async = Application.LoadLevelAdditiveAsync("SafariAreaBundle");
 		}
 		yield return async;
-		Color _FOURTEST;
-		LoadingSymbolGUIImage[5].color = _FOURTEST = LoadingSymbolGUIImage[5].color = new Color(LoadingSymbolGUIImage[5].color.r, LoadingSymbolGUIImage[5].color.g, LoadingSymbolGUIImage[5].color.b, 1);
+		LoadingSymbolGUIImage[5].color = new Color(LoadingSymbolGUIImage[5].color.r, LoadingSymbolGUIImage[5].color.g, LoadingSymbolGUIImage[5].color.b, 1);
 		if ( !DinoSafariGame && !Safari4x4Game )
 		{
 			async = Application.LoadLevelAdditiveAsync("IceAgeAreaBundle");
 		}
 		yield return async;
-		Color _FIVETEST;
-		LoadingSymbolGUIImage[6].color = _FIVETEST = LoadingSymbolGUIImage[6].color = new Color(LoadingSymbolGUIImage[6].color.r, LoadingSymbolGUIImage[6].color.g, LoadingSymbolGUIImage[6].color.b, 1);
+		LoadingSymbolGUIImage[6].color = new Color(LoadingSymbolGUIImage[6].color.r, LoadingSymbolGUIImage[6].color.g, LoadingSymbolGUIImage[6].color.b, 1);
 		if ( ZombieGame )
 		{
 			async = Application.LoadLevelAdditiveAsync("MapZom25");
@@ -691,15 +685,13 @@ public class LoadMainLoop : MonoBehaviour
 			Application.LoadLevelAdditive("AnimalsZombie");
 		}
 		yield return async;
-		Color _SIXTEST;
-		LoadingSymbolGUIImage[7].color = _SIXTEST = LoadingSymbolGUIImage[7].color = new Color(LoadingSymbolGUIImage[7].color.r, LoadingSymbolGUIImage[7].color.g, LoadingSymbolGUIImage[7].color.b, 1);
+		LoadingSymbolGUIImage[7].color = new Color(LoadingSymbolGUIImage[7].color.r, LoadingSymbolGUIImage[7].color.g, LoadingSymbolGUIImage[7].color.b, 1);
 		if ( DinoSafariGame || Safari4x4Game )
 		{
 			async = Application.LoadLevelAdditiveAsync("DinoTreeBundle1");
 		}
 		yield return async;
-		Color _SEVENTEST;
-		LoadingSymbolGUIImage[8].color = _SEVENTEST = LoadingSymbolGUIImage[8].color = new Color(LoadingSymbolGUIImage[8].color.r, LoadingSymbolGUIImage[8].color.g, LoadingSymbolGUIImage[8].color.b, 1);
+		LoadingSymbolGUIImage[8].color = new Color(LoadingSymbolGUIImage[8].color.r, LoadingSymbolGUIImage[8].color.g, LoadingSymbolGUIImage[8].color.b, 1);
 		if ( DinoSafariGame || Safari4x4Game )
 		{
 			// The second tree bundle is loaded only on full-quality, non-Kindle builds.
@@ -709,8 +701,7 @@ public class LoadMainLoop : MonoBehaviour
 			}
 		}
 		yield return async;
-		Color _EIGHTTEST;
-		LoadingSymbolGUIImage[9].color = _EIGHTTEST = LoadingSymbolGUIImage[9].color = new Color(LoadingSymbolGUIImage[9].color.r, LoadingSymbolGUIImage[9].color.g, LoadingSymbolGUIImage[9].color.b, 1);
+		LoadingSymbolGUIImage[9].color = new Color(LoadingSymbolGUIImage[9].color.r, LoadingSymbolGUIImage[9].color.g, LoadingSymbolGUIImage[9].color.b, 1);
 		if ( DinoSafariGame || Safari4x4Game )
 		{
 			async = Application.LoadLevelAdditiveAsync("Dino4x4AreaBundle");
@@ -727,15 +718,13 @@ public class LoadMainLoop : MonoBehaviour
 			}
 		}
 		yield return async;
-		Color _NINETEST;
-		LoadingSymbolGUIImage[10].color = _NINETEST = LoadingSymbolGUIImage[10].color = new Color(LoadingSymbolGUIImage[10].color.r, LoadingSymbolGUIImage[10].color.g, LoadingSymbolGUIImage[10].color.b, 1);
+		LoadingSymbolGUIImage[10].color = new Color(LoadingSymbolGUIImage[10].color.r, LoadingSymbolGUIImage[10].color.g, LoadingSymbolGUIImage[10].color.b, 1);
 		if ( ZombieGame )
 		{
 			async = Application.LoadLevelAdditiveAsync("ZombieAreaBundle");
 			yield return async;
 		}
-		Color _TENTEST;
-		LoadingSymbolGUIImage[11].color = _TENTEST = LoadingSymbolGUIImage[11].color = new Color(LoadingSymbolGUIImage[11].color.r, LoadingSymbolGUIImage[11].color.g, LoadingSymbolGUIImage[11].color.b, 1);
+		LoadingSymbolGUIImage[11].color = new Color(LoadingSymbolGUIImage[11].color.r, LoadingSymbolGUIImage[11].color.g, LoadingSymbolGUIImage[11].color.b, 1);
 		Application.LoadLevelAdditive("MenuScene");
 	}
 	public virtual void Main()
