@@ -74,15 +74,15 @@ public class Notiftyme : MonoBehaviour {
     public void CancelNotify()
     {
        // Asks the same native notifier class that NotifyMe uses to drop the pending reminder.
-       AndroidJavaObject _andr = new AndroidJavaObject( "com.zeljkosassets.notifications.Notifier" ); 
-       _andr.CallStatic( "cancelNotification" ); //Clear the reminder in the Java Program
+       AndroidJavaObject notifier = new AndroidJavaObject( "com.zeljkosassets.notifications.Notifier" ); 
+       notifier.CallStatic( "cancelNotification" ); //Clear the reminder in the Java Program
     }
 
     public void NotifyMe()
     {
        // Creates the native Java notifier class on every pause. It needs the Android plugin, so
        // this path is not usable in the editor or on other platforms.
-       AndroidJavaObject _andr = new AndroidJavaObject( "com.zeljkosassets.notifications.Notifier" ); 
+       AndroidJavaObject notifier = new AndroidJavaObject( "com.zeljkosassets.notifications.Notifier" ); 
 
         //Game Name
         if (JurassicFreeFall == true)
@@ -222,6 +222,6 @@ public class Notiftyme : MonoBehaviour {
         }
 
       // The delay is given in seconds: 3*60*60 = 10800, which is three hours after pausing.
-      _andr.CallStatic( "sendNotification", Name, Title, Message,3*60*60 ); //Send the Data to Java Program
+      notifier.CallStatic( "sendNotification", Name, Title, Message,3*60*60 ); //Send the Data to Java Program
     }
 }
