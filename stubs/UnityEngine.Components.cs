@@ -58,12 +58,13 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public bool isKinematic;
-		public bool IsSleeping { get; private set; }
-		public void Sleep() { IsSleeping = true; velocity = Vector3.zero; }
-		public void WakeUp() { IsSleeping = false; }
+		bool sleeping;
+		public bool IsSleeping() { return sleeping; }
+		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
+		public void WakeUp() { sleeping = false; }
 		internal override void EngineUpdate(float dt)
 		{
-			if (!isKinematic && !IsSleeping) transform.position += velocity * dt;
+			if (!isKinematic && !sleeping) transform.position += velocity * dt;
 		}
 	}
 

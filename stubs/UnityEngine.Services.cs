@@ -122,10 +122,11 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
+		static int level = -1;
 		/// <summary>-1 until a level is set.</summary>
-		public static int Level = -1;
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { Level = index; }
-		internal static void Reset() { Level = -1; }
+		public static int GetQualityLevel() { return level; }
+		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = index; }
+		internal static void Reset() { level = -1; }
 	}
 
 	public static class SystemInfo

@@ -1,5 +1,5 @@
 // Stand-in for the UnityScript runtime that scripts converted from UnityScript still name
-// (UnityScript.Lang.Array, UnityRuntimeServices, namespace Boo.Lang).
+// (UnityScript.Lang.Array, UnityScript.Lang.UnityRuntimeServices, namespace Boo.Lang).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -22,19 +22,19 @@ namespace UnityScript.Lang
 		}
 		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
 	}
+
+	public static class UnityRuntimeServices
+	{
+		/// <summary>An enumerator over any enumerable; null gives an empty one.</summary>
+		public static IEnumerator GetEnumerator(object value)
+		{
+			return value is IEnumerable e ? e.GetEnumerator() : new object[0].GetEnumerator();
+		}
+	}
 }
 
 namespace Boo.Lang
 {
 	/// <summary>Boo's list, here so that the namespace the scripts import exists.</summary>
 	public class List : System.Collections.Generic.List<object> { }
-}
-
-public static class UnityRuntimeServices
-{
-	/// <summary>An enumerator over any enumerable; null gives an empty one.</summary>
-	public static IEnumerator GetEnumerator(object value)
-	{
-		return value is IEnumerable e ? e.GetEnumerator() : new object[0].GetEnumerator();
-	}
 }

@@ -70,19 +70,19 @@ public class MenuTests : HostTest
 		var flags = "IceAgeGame AndroidVersion" + kindle;
 		Scenes.BootToMenu(Ed(flags));
 		Engine.Frame();
-		Assert.Equal(first, QualitySettings.Level);
+		Assert.Equal(first, QualitySettings.GetQualityLevel());
 		Assert.Equal(ads, AdMobAndroid.InitIds.Count);
 		Relaunch();
 		Scenes.Boot(Ed(flags));
 		Engine.Frame();
-		Assert.Equal(later, QualitySettings.Level);
+		Assert.Equal(later, QualitySettings.GetQualityLevel());
 		Assert.Equal(2, PlayerPrefs.GetInt("AndroidQuality"));
 		PlayerPrefs.SetInt("AndroidQuality", 0); // the player picks low quality
 		PlayerPrefs.Save();
 		Relaunch();
 		Scenes.Boot(Ed(flags));
 		Engine.Frame();
-		Assert.Equal(chosen, QualitySettings.Level);
+		Assert.Equal(chosen, QualitySettings.GetQualityLevel());
 		Assert.Equal(0, PlayerPrefs.GetInt("AndroidQuality"));
 	}
 
