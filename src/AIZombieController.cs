@@ -347,9 +347,8 @@ public class AIZombieController : MonoBehaviour
                     HumanObj.SetActive(true);
                     HumanRenderer.material = HumanFadeMaterial;
                     HumanFadeDead = 0;
-                    float AlphaSet = HumanFadeDead;
                     Color AlphaConvert = HumanFadeMaterial.color;
-                    AlphaConvert.a = AlphaSet;
+                    AlphaConvert.a = HumanFadeDead;
                     HumanFadeMaterial.color = AlphaConvert;
                     HumanShadowRealObj.SetActive(false);
                     HumanShadowObj.SetActive(false);
@@ -753,9 +752,8 @@ public class AIZombieController : MonoBehaviour
             {
                 if(HumanFadeDead < 1)
                 HumanFadeDead +=0.05f;
-                float AlphaSet = HumanFadeDead;
                 Color AlphaConvert = HumanFadeMaterial.color;
-                AlphaConvert.a = AlphaSet;
+                AlphaConvert.a = HumanFadeDead;
                 HumanFadeMaterial.color = AlphaConvert;
                 if(HumanFadeMaterial.color.a >= 1)
                 {
@@ -847,9 +845,8 @@ public class AIZombieController : MonoBehaviour
                     ZombieObj.SetActive(true);
                     ZombieRenderer.material = ZombieFadeMaterial;
                     ZombieFadeDead = 0;
-                    float AlphaSet = ZombieFadeDead;
                     Color AlphaConvert = ZombieFadeMaterial.color;
-                    AlphaConvert.a = AlphaSet;
+                    AlphaConvert.a = ZombieFadeDead;
                     ZombieFadeMaterial.color = AlphaConvert;
                     ZombieShadowRealObj.SetActive(false);
                     ZombieShadowObj.SetActive(false);
@@ -1097,9 +1094,8 @@ public class AIZombieController : MonoBehaviour
             {
                 if(ZombieFadeDead < 1)
                 ZombieFadeDead +=0.01f; 
-                float AlphaSet = ZombieFadeDead;
                 Color AlphaConvert = ZombieFadeMaterial.color;
-                AlphaConvert.a = AlphaSet;
+                AlphaConvert.a = ZombieFadeDead;
                 ZombieFadeMaterial.color = AlphaConvert;
                 if(ZombieFadeMaterial.color.a >= 1)
                 {
@@ -1304,9 +1300,8 @@ public class AIZombieController : MonoBehaviour
         HumanChaseTimeMax = 0;
         HumanRenderer.material= HumanFadeMaterial;
         HumanFadeDead = 0;
-        float AlphaSet = HumanFadeDead;
         Color AlphaConvert = HumanFadeMaterial.color;
-        AlphaConvert.a = AlphaSet;
+        AlphaConvert.a = HumanFadeDead;
         HumanFadeMaterial.color = AlphaConvert;
         HumanObj.SetActive(false);
         ZombieObj.SetActive(false);
@@ -1369,9 +1364,8 @@ public class AIZombieController : MonoBehaviour
         ZombieChaseTimeMax = 0;
         ZombieRenderer.material= ZombieFadeMaterial;
         ZombieFadeDead = 0;
-        AlphaSet = ZombieFadeDead;
         AlphaConvert = ZombieFadeMaterial.color;
-        AlphaConvert.a = AlphaSet;
+        AlphaConvert.a = ZombieFadeDead;
         ZombieFadeMaterial.color = AlphaConvert;
         ZombieShadowRealObj.SetActive(false);
         ZombieShadowObj.SetActive(false);

@@ -59,7 +59,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool isKinematic;
 		bool sleeping;
-		public bool IsSleeping() { return sleeping; }
 		public void Sleep() { sleeping = true; velocity = Vector3.zero; }
 		public void WakeUp() { sleeping = false; }
 		internal override void EngineUpdate(float dt)
