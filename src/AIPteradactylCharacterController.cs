@@ -867,14 +867,8 @@ public class AIPteradactylCharacterController : MonoBehaviour
 			// Jitters x and z by up to 2 units, then fixes the height at 27 and gives a random yaw
 			// with level pitch.
 			Vector3 spawnPosition = Pterdactyl.position;
-			spawnPosition.x = Pterdactyl.position.x + UnityEngine.Random.Range(-2f, 2f);
-
-			Pterdactyl.position = spawnPosition;
-			spawnPosition = Pterdactyl.position;
-			spawnPosition.z = Pterdactyl.position.z + UnityEngine.Random.Range(-2f, 2f);
-
-			Pterdactyl.position = spawnPosition;
-			spawnPosition = Pterdactyl.position;
+			spawnPosition.x = spawnPosition.x + UnityEngine.Random.Range(-2f, 2f);
+			spawnPosition.z = spawnPosition.z + UnityEngine.Random.Range(-2f, 2f);
 			spawnPosition.y = 27;
 
 			Pterdactyl.position = spawnPosition;
